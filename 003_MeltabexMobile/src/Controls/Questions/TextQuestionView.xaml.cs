@@ -1,0 +1,14 @@
+using Meltabex.Mobile.Controls.Questions.Base;
+using Xamarin.Forms.Xaml;
+
+namespace Meltabex.Mobile.Controls.Questions
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class TextQuestionView : BaseQuestionView
+    {
+        public TextQuestionView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Meltabex.Mobile.Utilities
+{
+    public static class Constants
+    {
+        public const string ErrorMsg = "Sorry something has gone wrong!";
+        public const string ErrorTitle = "Error";
+    }
+}

@@ -1,0 +1,13 @@
+using Xamarin.Forms.Xaml;
+
+namespace Meltabex.Mobile.Controls
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class AssetInfoView : Xamarin.Forms.ContentView
+    {
+        public AssetInfoView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Meltabex.Mobile.Exceptions
+{
+    public class InvalidTokenException : Exception
+    {
+        public InvalidTokenException()
+        {
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Meltabex.Mobile.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class AssetShowPage : ContentPage
+    {
+        public AssetShowPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,37 @@
+using Plugin.Settings.Abstractions;
+using Plugin.Settings;
+
+namespace Meltabex.Mobile
+{
+    public static class Settings
+    {
+        public static readonly string NfcScanProvider = "nfc_scanner";
+        public static readonly string BarcodeScanProvider = "barcode_scanner";
+
+        private static readonly string ScanProviderDefault = NfcScanProvider;
+
+        #region Setting Constants
+
+        private const string ScanProvider = "scan_provider";
+
+        #endregion
+
+
+        private static ISettings AppSettings => CrossSettings.Current;
+
+        public static string IdScanProvider
+        {
+            get => AppSettings.GetValueOrDefault(ScanProvider, ScanProviderDefault);
+            set
+            {
+                if (value != NfcScanProvider && value != BarcodeScanProvider)
+                {
+                    AppSettings.AddOrUpdateValue(ScanProvider, ScanProviderDefault);
+                    return;
+                }
+                
+                AppSettings.AddOrUpdateValue(ScanProvider, value);
+            }
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace Meltabex.Mobile.Dtos.Api.Enums
+{
+    public enum DataType
+    {
+        Text,
+        Numeric,
+        Boolean,
+        DateTime,
+        Date,
+        Time,
+        LargeText,
+        File,
+    }
+}

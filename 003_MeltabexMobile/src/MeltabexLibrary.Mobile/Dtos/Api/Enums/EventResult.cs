@@ -1,0 +1,7 @@
+namespace Meltabex.Mobile.Dtos.Api.Enums
+{
+    public enum EventResult
+    {
+        Pass, Caution, Fail
+    }
+}

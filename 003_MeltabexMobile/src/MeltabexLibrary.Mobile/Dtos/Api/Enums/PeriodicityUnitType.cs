@@ -1,0 +1,13 @@
+namespace Meltabex.Mobile.Dtos.Api.Enums
+{
+    public enum PeriodicityUnitType
+    {
+        Hour,
+        Day,
+        Week,
+        Month,
+        Quarter,
+        Semester,
+        Year
+    }
+}

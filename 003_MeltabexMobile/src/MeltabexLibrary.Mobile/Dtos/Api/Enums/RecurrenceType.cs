@@ -1,0 +1,8 @@
+namespace Meltabex.Mobile.Dtos.Api.Enums
+{
+    public enum RecurrenceType
+    {
+        Periodic,
+        Adhoc
+    }
+}

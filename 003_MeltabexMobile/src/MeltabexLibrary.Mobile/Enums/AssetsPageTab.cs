@@ -1,0 +1,8 @@
+namespace Meltabex.Mobile.Enums
+{
+    public enum AssetsPageTab
+    {
+        Search,
+        Lookup,
+    }
+}

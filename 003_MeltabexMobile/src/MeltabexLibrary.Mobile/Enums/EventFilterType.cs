@@ -1,0 +1,9 @@
+namespace Meltabex.Mobile.Enums
+{
+    public enum EventFilterType
+    {
+        All,
+        Overdue,
+        Next30Days,
+    }
+}

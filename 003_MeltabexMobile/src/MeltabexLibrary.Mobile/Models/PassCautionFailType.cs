@@ -1,0 +1,9 @@
+namespace Meltabex.Mobile.Models
+{
+    public enum PassCautionFailType
+    {
+        Pass,
+        Caution,
+        Fail
+    }
+}

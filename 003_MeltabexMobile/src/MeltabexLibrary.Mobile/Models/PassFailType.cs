@@ -1,0 +1,8 @@
+namespace Meltabex.Mobile.Models
+{
+    public enum PassFailType
+    {
+        Pass,
+        Fail
+    }
+}

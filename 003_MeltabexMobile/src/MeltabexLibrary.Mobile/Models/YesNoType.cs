@@ -1,0 +1,8 @@
+namespace Meltabex.Mobile.Models
+{
+    public enum YesNoType
+    {
+        Yes,
+        No
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Meltabex.Mobile.Dtos.Api;
+using Meltabex.Mobile.Services.Base;
+
+namespace Meltabex.Mobile.Services
+{
+    public interface IApiAttributeService
+    {
+        Task<ServiceResult<IEnumerable<AttributeDto>>> GetByCategoryIdAsync(Guid? categoryId);
+    }
+}

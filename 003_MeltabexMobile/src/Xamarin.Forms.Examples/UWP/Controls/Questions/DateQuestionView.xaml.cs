@@ -1,0 +1,13 @@
+using Xamarin.Forms.Xaml;
+
+namespace Meltabex.Mobile.Controls.Questions
+{
+    [XamlFilePath ("Controls\\Questions\\DateQuestionView.xaml")]
+    public partial class DateQuestionView : Meltabex.Mobile.Controls.Questions.Base.BaseQuestionView
+    {
+        public DateQuestionView()
+        {
+            InitializeComponent ();
+        }
+    }
+}
