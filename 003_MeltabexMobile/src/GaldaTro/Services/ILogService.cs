@@ -21,6 +21,8 @@ namespace Meltabex.Mobile
 
         void Error(string message, Exception exception = null, IDictionary<string, object> properties = null, [CallerMemberName] string memberName = null, [CallerFilePath] string filePath = null, [CallerLineNumber] int lineNumber = 0);
 
+        void Error(Exception exception, IDictionary<string, object> properties = null, [CallerMemberName] string memberName = null, [CallerFilePath] string filePath = null, [CallerLineNumber] int lineNumber = 0);
+
         void Fatal(string message, Exception exception = null, IDictionary<string, object> properties = null, [CallerMemberName] string memberName = null, [CallerFilePath] string filePath = null, [CallerLineNumber] int lineNumber = 0);
 
         bool TraceEnabled { get; }

@@ -105,7 +105,7 @@ namespace Meltabex.Mobile.Services.Api
         public async Task<ServiceResult<IdSerialNumber>> AddAssetAsync(AssetAddDto asset)
         {
             asset.Tags ??= new List<string>();
-            var response = await SendPostRequestAsync<IdSerialNumber, AssetAddDto>(ApiEndpoints.AddAssets(), asset, requestTimeout: 2).ConfigureAwait(false);
+            var response = await SendPostRequestAsync<IdSerialNumber, AssetAddDto>(ApiEndpoints.AddAssets(), asset, countOfTry: 2).ConfigureAwait(false);
             return response.IsSuccess ?
                 ServiceResult<IdSerialNumber>.Ok(response.Data) :
                 ServiceResult<IdSerialNumber>.Fail(response.Error);

@@ -23,7 +23,7 @@ namespace Meltabex.Mobile.Services.Api
         /// <param name="password">Current user password</param>
         public async Task<ServiceResult<SigninInfo>> SignInAsync(string login, string password)
         {
-            var response = await SendPostRequestAsync<SigninInfo, LoginVM>(ApiEndpoints.Auth, new LoginVM { Username = login, Password = password }, false, requestTimeout: 2).ConfigureAwait(false);
+            var response = await SendPostRequestAsync<SigninInfo, LoginVM>(ApiEndpoints.Auth, new LoginVM { Username = login, Password = password }, false, countOfTry: 2).ConfigureAwait(false);
 
             return response switch
             {

@@ -187,7 +187,7 @@ namespace Meltabex.Mobile.Services.Api
 			}
 		}
 
-		protected async Task<ApiResponse> SendPostRequestAsync<TIn>(Uri uri, TIn data, bool useAuthorization = true, CancellationToken cancellationToken = default) 
+		protected async Task<ApiResponse> SendPostRequestAsync<TIn>(Uri uri, TIn data = null, bool useAuthorization = true, CancellationToken cancellationToken = default) 
 			where TIn : class
 		{
 			return await SendPostRequestAsync<object, TIn>(uri, data, useAuthorization, cancellationToken).ConfigureAwait(false);
@@ -231,7 +231,7 @@ namespace Meltabex.Mobile.Services.Api
 			}
 		}
 
-		protected async Task<ApiResponse> SendPutRequestAsync<TIn>(Uri uri, TIn data, bool useAuthorization = true, CancellationToken cancellationToken = default) 
+		protected async Task<ApiResponse> SendPutRequestAsync<TIn>(Uri uri, TIn data = null, bool useAuthorization = true, CancellationToken cancellationToken = default) 
 			where TIn : class
 		{
 			return await SendPutRequestAsync<object, TIn>(uri, data, useAuthorization, cancellationToken).ConfigureAwait(false);

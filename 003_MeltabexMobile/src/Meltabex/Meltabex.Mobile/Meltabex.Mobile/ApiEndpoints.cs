@@ -6,10 +6,12 @@ namespace Meltabex.Mobile
     {
         static ApiEndpoints()
         {
-            BaseUri = new Uri("https://app.example");
+            DefaultUri = new Uri("https://app.example");
         }
 
-        public static Uri BaseUri { get; }
+        public static Uri DefaultUri { get; }
+
+        public static Uri BaseUri => new Uri(Settings.ServiceUrl ?? DefaultUri.AbsoluteUri);
 
         public static Uri Auth => new Uri(BaseUri, "/auth/login");
         public static Uri GetCurrentAccount => new Uri(BaseUri, "/auth/account");

@@ -13,6 +13,7 @@ namespace Meltabex.Mobile
         #region Setting Constants
 
         private const string ScanProvider = "scan_provider";
+        private const string ServiceUrlKey = "service_url";
 
         #endregion
 
@@ -31,6 +32,24 @@ namespace Meltabex.Mobile
                 }
                 
                 AppSettings.AddOrUpdateValue(ScanProvider, value);
+            }
+        }
+
+        /// <summary>
+        /// The server's URL set in the service settings; null for the default.
+        /// </summary>
+        public static string ServiceUrl
+        {
+            get => AppSettings.GetValueOrDefault(ServiceUrlKey, null);
+            set
+            {
+                if (value == null)
+                {
+                    AppSettings.Remove(ServiceUrlKey);
+                    return;
+                }
+
+                AppSettings.AddOrUpdateValue(ServiceUrlKey, value);
             }
         }
     }

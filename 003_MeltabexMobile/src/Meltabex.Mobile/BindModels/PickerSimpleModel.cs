@@ -1,0 +1,6 @@
+namespace Meltabex.Mobile.BindModels
+{
+    public class PickerSimpleModel
+    {
+    }
+}

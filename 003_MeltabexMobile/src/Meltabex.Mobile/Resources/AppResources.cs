@@ -1,0 +1,6 @@
+namespace Meltabex.Mobile.Resources
+{
+    public static class AppResources
+    {
+    }
+}

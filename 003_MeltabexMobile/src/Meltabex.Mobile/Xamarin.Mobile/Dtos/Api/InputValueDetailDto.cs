@@ -1,0 +1,7 @@
+namespace Meltabex.Mobile.Dtos.Api
+{
+    public class InputValueDetailDto
+    {
+        public InputValueDto Value { get; set; } = new InputValueDto();
+    }
+}
