@@ -6,7 +6,6 @@ namespace Meltabex.Mobile.Android {
 	/// <summary>
 	/// Helper class that exposes all GUI resources in the project.
 	/// </summary>
-	[System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.2.0.93")]
 	public partial class Resource {
 		
 		public class Drawable {
