@@ -254,7 +254,7 @@ public static class MeltabexApi
                 ?? st.AddEvent(new Ev
                 {
                     AssetId = a.Id, EventTypeId = t.Id, DoneOn = done, DueOn = e.DueOn ?? NextDue(t, done), StatusId = s.Id, Result = e.Result ?? s.Result,
-                    Notes = e.Notes, LocationId = a.LocationId, Answers = e
+                    Notes = e.Notes, Answers = answers
                 });
             a.Stopped.Remove(t.Id);
             return new { id = ev.Id };

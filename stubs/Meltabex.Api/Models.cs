@@ -33,12 +33,12 @@ public class Asset
 public class Ev
 {
     public Guid Id, AssetId;
-    public Guid? EventTypeId, StatusId, LocationId;
+    public Guid? EventTypeId, StatusId;
     public string? Kind, Notes, ToLocationName;
     public DateTime? DoneOn, DueOn;
     public int? Result, Done, Due;
     public long Seq;
-    public object? Answers;
+    public List<QA>? Answers;
 }
 
 // Request bodies (the client writes PascalCase; reading is case-insensitive).
@@ -100,7 +100,6 @@ public class Store
             e.Seq = ++seq;
             e.DoneOn ??= e.Done is int x ? today.AddDays(x) : null;
             e.DueOn ??= e.Due is int y ? today.AddDays(y) : null;
-            e.LocationId ??= Find(e.AssetId)?.LocationId;
             e.Result ??= d.EventStatuses.FirstOrDefault(s => s.Id == e.StatusId)?.Result;
         }
     }
@@ -153,7 +152,7 @@ public class Store
 
     public void Relocate(Asset a, Location to, string kind)
     {
-        AddEvent(new Ev { AssetId = a.Id, Kind = kind, DoneOn = DateTime.Now, LocationId = a.LocationId, ToLocationName = LocName(to.Id), Notes = $"From {LocName(a.LocationId)}" });
+        AddEvent(new Ev { AssetId = a.Id, Kind = kind, DoneOn = DateTime.Now, ToLocationName = LocName(to.Id), Notes = $"From {LocName(a.LocationId)}" });
         a.LocationId = to.Id; a.DivisionId = to.DivisionId;
     }
 
