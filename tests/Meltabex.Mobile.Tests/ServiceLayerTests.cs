@@ -5,6 +5,7 @@ using Xunit;
 
 namespace Meltabex.Mobile.Tests
 {
+    [Collection("App")]
     public class ServiceLayerTests
     {
         [Fact]
