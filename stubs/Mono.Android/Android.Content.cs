@@ -90,6 +90,17 @@ namespace Android.OS
 {
     public interface IParcelable : IJavaObject { }
 
+    public static class Build
+    {
+        public static readonly string Manufacturer = "Chainway";
+        public static readonly string Model = "C72";
+
+        public static class VERSION
+        {
+            public static readonly string Release = "9";
+        }
+    }
+
     public sealed class Bundle : Java.Lang.Object
     {
         internal readonly Dictionary<string, object> Values = new Dictionary<string, object>();
