@@ -7,6 +7,11 @@ namespace Meltabex.Mobile
 {
     public partial class App
     {
+        public App()
+        {
+            InitializeComponent();
+        }
+
         public static Session Session { get; set; }
 
         public static async Task<bool> CheckPermission(Permission permission)

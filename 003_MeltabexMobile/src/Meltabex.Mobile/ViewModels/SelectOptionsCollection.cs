@@ -19,9 +19,9 @@ namespace Meltabex.Mobile.ViewModels
             Initialize(addDummy, dummyText);
         }
 
-        public SelectOptionsCollection(IEnumerable<SelectOption<T>> collection, bool addDummy = false, string dummyText = null) : base(collection)
+        public SelectOptionsCollection(IEnumerable<SelectOption<T>> collection, bool blankOption = false, string dummyText = null) : base(collection)
         {
-            Initialize(addDummy, dummyText);
+            Initialize(blankOption, dummyText);
         }
 
         public SelectOptionsCollection(List<SelectOption<T>> list, bool addDummy = false, string dummyText = null) : base(list)

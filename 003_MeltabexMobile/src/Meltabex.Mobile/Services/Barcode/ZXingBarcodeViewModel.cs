@@ -1,7 +1,7 @@
 using Prism.Navigation;
 using Prism.Services;
 using Xamarin.Forms;
-using ILogService = Meltabex.Mobile.Services.ILogService;
+using ILogService = Meltabex.Mobile.ILogService;
 using PrismBaseViewModel = Meltabex.Mobile.ViewModels.PrismBaseViewModel;
 using ZXingResult = ZXing.Result;
 

@@ -269,7 +269,7 @@ namespace Meltabex.Mobile.ViewModels
 
         private async Task ExecuteSelectCategoryCommand()
         {
-            await this.NavigationService.SafeNavigateAsync(nameof(Views.SelectCategoryPopupPage), new NavigationParameters
+            await this.NavigationService.SafeNavigateAsync(nameof(Views.Popups.SelectCategoryPopupPage), new NavigationParameters
             {
                 { "SelectedCategoryId", this.asset.CategoryId }
             });

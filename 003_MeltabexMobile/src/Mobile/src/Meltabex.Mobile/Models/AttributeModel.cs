@@ -4,6 +4,8 @@ namespace Meltabex.Mobile.Models
 {
     public class AttributeModel : QuestionModel
     {
+        public new AttributeModel FillDefaultValue() => (AttributeModel)base.FillDefaultValue();
+
         public InputValueDto GetAnswer()
         {
             var value = GetValue();

@@ -326,7 +326,7 @@ namespace Meltabex.Mobile.ViewModels
 
             var result = await apiLocationService.GetLocationsAsync(
                 divisionId: Division.Value,
-                locationAssignedId: Location.Value);
+                parentId: Location.Value);
 
             SubLocationsList = new SelectOptionsCollection<Guid>(
                 result.Data.Select(x => new SelectOption<Guid>(x.Id.Value, x.Name)), false);

@@ -1,0 +1,21 @@
+using System;
+using System.Collections;
+using System.Globalization;
+using System.Linq;
+using Xamarin.Forms;
+
+namespace Meltabex.Mobile.Converters
+{
+    public class IsNotEmptyCollection : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return value is IEnumerable items && items.Cast<object>().Any();
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            throw new NotSupportedException();
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace Meltabex.Mobile.Controls
+{
+    public class NullableDatePicker2 : DatePicker
+    {
+    }
+}
