@@ -259,7 +259,8 @@ namespace Xamarin.Forms
             }
             var property = FindProperty(source.GetType(), part);
             if (property == null || !property.CanRead) return false;
-            value = property.GetValue(source);
+            try { value = property.GetValue(source); }
+            catch (TargetInvocationException) { return false; }
             return true;
         }
 

@@ -288,8 +288,8 @@ namespace Xamarin.Forms.Internals
             if (page == null) return lines;
             var chain = Chain(page).ToList();
             var inner = chain.Last();
-            var title = chain.Select(p => p.Title).LastOrDefault(t => !string.IsNullOrEmpty(t));
-            lines.Add(new Line { Text = "== " + inner.GetType().Name + (title == null ? "" : ": " + title) + " ==" });
+            var shown = chain.SkipWhile(p => !(p is NavigationPage)).Skip(1).FirstOrDefault() ?? chain.First();
+            lines.Add(new Line { Text = "== " + shown.GetType().Name + (string.IsNullOrEmpty(shown.Title) ? "" : ": " + shown.Title) + " ==" });
             var items = chain.SelectMany(p => p.ToolbarItems).ToList();
             if (items.Count > 0) lines.Add(new Line { Text = "Toolbar: " + string.Join(" ", items.Select(i => "[" + i.Text + "]" + (i.IsEnabled ? "" : " (disabled)"))), Parts = items.Cast<object>().ToList() });
             foreach (var tabbed in chain.OfType<TabbedPage>())
@@ -340,7 +340,7 @@ namespace Xamarin.Forms.Internals
             var line = new Line { Parts = { view } };
             switch (view)
             {
-                case Label label when !string.IsNullOrEmpty(label.Text): line.Text = label.Text; break;
+                case Label label when !string.IsNullOrEmpty(label.Text): line.Text = string.Join(" ", label.Text.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries)); break;
                 case Button button:
                     var enabled = button.IsEnabled && (button.Command == null || button.Command.CanExecute(button.CommandParameter));
                     line.Text = "[" + (string.IsNullOrEmpty(button.Text) ? button.ImageSource?.ToString() : button.Text) + "]" + (enabled ? "" : " (disabled)");
@@ -355,7 +355,7 @@ namespace Xamarin.Forms.Internals
                 case CheckBox checkBox: line.Text = checkBox.IsChecked ? "[x]" : "[ ]"; break;
                 case DatePicker date: line.Text = "Date: " + date.Date.ToString(date.Format, CultureInfo.CurrentCulture) + (date.IsEnabled ? "" : " (disabled)"); break;
                 case Picker picker:
-                    line.Text = "Picker " + (picker.Title ?? picker.XamlName) + ": <" + (picker.SelectedIndex < 0 ? "" : picker.Items[picker.SelectedIndex]) + "> ("
+                    line.Text = "Picker" + ((picker.Title ?? picker.XamlName) == null ? "" : " " + (picker.Title ?? picker.XamlName)) + ": <" + (picker.SelectedIndex < 0 ? "" : picker.Items[picker.SelectedIndex]) + "> ("
                         + string.Join(" | ", picker.Items) + ")" + (picker.IsEnabled ? "" : " (disabled)");
                     break;
                 case IScreenItems items: line.Text = items.Describe(); break;

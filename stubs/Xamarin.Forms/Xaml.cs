@@ -214,7 +214,7 @@ namespace Xamarin.Forms.Xaml
                 evt.AddEventHandler(target, method.CreateDelegate(evt.EventHandlerType, context.Root));
                 return;
             }
-            if (value is BindingBase binding && bindableProperty != null && !(clr != null && clr.PropertyType.IsAssignableFrom(typeof(BindingBase))))
+            if (value is BindingBase binding && bindableProperty != null && !typeof(BindingBase).IsAssignableFrom(bindableProperty.ReturnType))
             {
                 ((BindableObject)target).SetBinding(bindableProperty, binding);
                 return;
