@@ -135,7 +135,11 @@ namespace Xamarin.Forms.Internals
             if (Prompts.Open.Count > 0) throw new InvalidOperationException("A dialog is open: answer it");
             var popup = Overlay.LastOrDefault();
             if (popup != null ? popup.SendBackButtonPressed() : CurrentPage?.SendBackButtonPressed() == true) return;
-            if (BackHandler != null) { BackHandler(); return; }
+            if (BackHandler != null)
+            {
+                BackHandler().ContinueWith(t => { lock (UiThread.Errors) UiThread.Errors.Add(t.Exception); }, TaskContinuationOptions.OnlyOnFaulted);
+                return;
+            }
             var app = Application.Current;
             if (popup != null)
             {
