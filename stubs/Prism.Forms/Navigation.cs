@@ -86,7 +86,7 @@ namespace Prism.Common
             return false;
         }
 
-        static bool Convert(object source, Type type, out object value)
+        internal static bool Convert(object source, Type type, out object value)
         {
             value = type.IsValueType ? Activator.CreateInstance(type) : null;
             if (source == null) return true;
