@@ -268,7 +268,7 @@ namespace Meltabex.Mobile.ViewModels
                     return;
                 }
 
-                MessagingCenter.Send<BaseViewModel, Guid?>(this, "AssetAdded", asset.Id);
+                MessagingCenter.Send<BaseViewModel, Guid>(this, "AssetAdded", response.Data.Id.Value);
 
                 await Dialog.AlertAsync($"BCM Number: {response.Data.SerialNumber}", "Item successfully saved.").ConfigureAwait(false);
 
@@ -319,7 +319,7 @@ namespace Meltabex.Mobile.ViewModels
                     return;
                 }
 
-                MessagingCenter.Send<BaseViewModel, Guid?>(this, "AssetAdded", asset.Id);
+                MessagingCenter.Send<BaseViewModel, Guid>(this, "AssetAdded", response.Data.Id.Value);
 
                 await Dialog.AlertAsync($"BCM Number: {response.Data.SerialNumber}", "Item successfully saved.").ConfigureAwait(false);
 

@@ -6,9 +6,7 @@ using Xamarin.Forms;
 
 namespace Meltabex.Mobile.Services.Barcode
 {
-    /// <summary>
-    /// The camera scanner: shows the ZXing scanner page until a code is read.
-    /// </summary>
+    // The camera scanner: shows the ZXing scanner page until it reads a code.
     public class SoftBarcodeService : IBarcodeService
     {
         private ZXingBarcodePage page;

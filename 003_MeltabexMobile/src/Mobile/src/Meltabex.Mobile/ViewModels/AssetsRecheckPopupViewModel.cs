@@ -65,6 +65,8 @@ namespace Meltabex.Mobile.ViewModels
                 ? c : new List<EventDto>();
 
             ItemsList = Rechecks.Select(r => new EventRecheckViewModel(r, true)).ToList();
+            RaisePropertyChanged(nameof(HeaderText));
+            RaisePropertyChanged(nameof(SubmitButtonText));
         }
 
         public string HeaderText => IsTransfer ? "Transfer to" : "Move to";

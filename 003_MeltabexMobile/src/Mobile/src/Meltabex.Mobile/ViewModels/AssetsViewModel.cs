@@ -703,6 +703,7 @@ namespace Meltabex.Mobile.ViewModels {
 
         void OnChangeTabIndex() {
             RaisePropertyChanged(nameof(IsShowLocationName));
+            TabChanged?.Invoke((AssetsPageTab)SelectedTabIndex);
         }
 
         void OnUpdateUser() {

@@ -1,6 +1,7 @@
 using Prism.Navigation;
 using Meltabex.Mobile.Extensions;
 using System;
+using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
@@ -64,6 +65,7 @@ namespace Meltabex.Mobile.ViewModels
                 }
 
                 new Uri(SyncUrl, UriKind.Absolute);
+                Settings.ServiceUrl = SyncUrl;
 
                 await NavigationService.SafeNavigateBackAsync().ConfigureAwait(false);
             }
@@ -95,7 +97,8 @@ namespace Meltabex.Mobile.ViewModels
         {
             try
             {
-                await Task.Delay(5).ConfigureAwait(false);
+                Settings.ServiceUrl = null;
+                SyncUrl = $"{ApiEndpoints.BaseUri.Scheme}{Uri.SchemeDelimiter}{ApiEndpoints.BaseUri.Authority}";
             }
             catch (Exception exception)
             {
@@ -135,7 +138,24 @@ namespace Meltabex.Mobile.ViewModels
         }
 
         public Command ExportLogCommand =>
-            exportLogCommand ?? (exportLogCommand = new Command(() => { }));
+            exportLogCommand ?? (exportLogCommand =
+                new Command(async () => await ExecuteExportLogCommand().ConfigureAwait(false)));
+
+        private async Task ExecuteExportLogCommand()
+        {
+            try
+            {
+                var fileService = new FileService();
+                var path = Path.Combine(fileService.GetDownloadsFolderPath(), "log.txt");
+                File.WriteAllText(path, await fileService.ReadTextAsync("log.txt").ConfigureAwait(false));
+                ShowSuccessToast($"Error log exported to {path}");
+            }
+            catch (Exception exception)
+            {
+                Log.Error(exception);
+                ShowErrorMessage();
+            }
+        }
 
         public Command ImportDbCommand =>
             importDbCommand ?? (importDbCommand = new Command(() => { }));
