@@ -22,7 +22,7 @@ namespace Meltabex.Mobile.Android
             Forms.Init(this, savedInstanceState);
             DependencyService.Register<IIntercomService, IntercomService>();
             DependencyService.Register<IPlatformInfo, PlatformInfo>();
-            DependencyService.Register<IFileService, FileService>();
+            DependencyService.Register<IFileService, Services.FileService>();
 
             LoadApplication(new App(new AndroidInitializer(nfcService)));
         }
