@@ -623,6 +623,17 @@ namespace Meltabex.Mobile.ViewModels {
             scanEnabled = false;
         }
 
+        public override void Destroy() {
+            base.Destroy();
+            MessagingCenter.Unsubscribe<BaseViewModel, Guid>(this, "AssetAdded");
+            MessagingCenter.Unsubscribe<BaseViewModel, Guid>(this, "QueueAsset");
+            MessagingCenter.Unsubscribe<ChangeLocationPopupViewModel>(this, "ChangeLocation");
+            MessagingCenter.Unsubscribe<BaseApiService>(this, "SessionExpired");
+            nfcService.NfcTagScanned -= OnNfcTagScanned;
+            softBarcodeService.BarcodeTagScanned -= OnNfcTagScanned;
+            chainwayBarcodeService.BarcodeTagScanned -= OnNfcTagScanned;
+        }
+
         bool isEngineer;
         public bool IsEngineer {
             get => isEngineer;
