@@ -8,6 +8,8 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 
+using Xamarin.Forms.Internals;
+
 namespace Xamarin.Forms
 {
     public interface IValueConverter
@@ -184,14 +186,14 @@ namespace Xamarin.Forms
                 {
                     if (applying) return;
                     if (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == name || (name == null && e.PropertyName.StartsWith("Item")))
-                        Apply();
+                        UiThread.OnMain(Apply);
                 };
                 npc.PropertyChanged += handler;
                 unsubscribe.Add(() => npc.PropertyChanged -= handler);
             }
             if (part.Contains("[") && source is INotifyCollectionChanged ncc)
             {
-                NotifyCollectionChangedEventHandler handler = (s, e) => Apply();
+                NotifyCollectionChangedEventHandler handler = (s, e) => UiThread.OnMain(Apply);
                 ncc.CollectionChanged += handler;
                 unsubscribe.Add(() => ncc.CollectionChanged -= handler);
             }

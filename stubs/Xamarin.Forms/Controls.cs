@@ -8,6 +8,8 @@ using System.IO;
 using System.Linq;
 using System.Windows.Input;
 
+using Xamarin.Forms.Internals;
+
 namespace Xamarin.Forms
 {
     public abstract class ImageSource : Element
@@ -268,7 +270,7 @@ namespace Xamarin.Forms
             else { Items.Clear(); ClampSelectedIndex(); }
         }
 
-        void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e) => ResetItems();
+        void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e) => UiThread.OnMain(ResetItems);
 
         void ResetItems()
         {

@@ -51,6 +51,7 @@ namespace Xamarin.Forms.Internals
         public static void Close(Prompt prompt, string answer = null)
         {
             lock (open) open.Remove(prompt);
+            UiThread.Touch();
             prompt.SetAnswer(answer);
         }
 

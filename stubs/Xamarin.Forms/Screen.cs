@@ -196,10 +196,11 @@ namespace Xamarin.Forms.Internals
             foreach (var line in lines)
                 foreach (var part in line.Parts.OfType<View>().Where(kind))
                     if (Keys(part).Any(k => Same(k, target))) return (T)part;
-            foreach (var line in lines)
+            for (var i = 0; i < lines.Count; i++)
             {
-                var matches = line.Parts.OfType<View>().Where(kind).ToList();
-                if (matches.Count == 1 && line.Parts.OfType<Label>().Any(l => Same(l.Text, target))) return (T)matches[0];
+                var matches = lines[i].Parts.OfType<View>().Where(kind).ToList();
+                var caption = lines[i].Parts.OfType<Label>().Concat(i > 0 ? lines[i - 1].Parts.OfType<Label>() : Enumerable.Empty<Label>());
+                if (matches.Count == 1 && caption.Any(l => Same(l.Text, target))) return (T)matches[0];
             }
             throw NotFound(target, lines);
         }

@@ -69,7 +69,14 @@ namespace Xamarin.Forms.Internals
             return false;
         }
 
-        static void Touch() => Interlocked.Exchange(ref lastActivity, Stopwatch.GetTimestamp());
+        internal static void Touch() => Interlocked.Exchange(ref lastActivity, Stopwatch.GetTimestamp());
+
+        /// <summary>Runs the action now on the main thread, or posts it there from another thread.</summary>
+        public static void OnMain(Action action)
+        {
+            if (IsCurrent) action();
+            else Post(action);
+        }
 
         static void Start()
         {
