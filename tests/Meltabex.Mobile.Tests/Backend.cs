@@ -8,7 +8,7 @@ using Microsoft.Extensions.Hosting;
 
 namespace Meltabex.Mobile.Tests
 {
-    // The back end's replacement, started in-process on a free loopback port with its seed data;
+    // The back end's replacement, started afresh in-process on a free loopback port with its seed data;
     // the app's service setting points at it.
     static class Backend
     {
@@ -21,12 +21,10 @@ namespace Meltabex.Mobile.Tests
         {
             lock (gate)
             {
-                if (app == null)
-                {
-                    app = MeltabexApi.Build(new[] { "--urls", "http://127.0.0.1:0" });
-                    app.Start();
-                    Url = app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
-                }
+                app?.StopAsync().Wait();
+                app = MeltabexApi.Build(new[] { "--urls", "http://127.0.0.1:0" });
+                app.Start();
+                Url = app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
 
                 Settings.ServiceUrl = Url;
             }

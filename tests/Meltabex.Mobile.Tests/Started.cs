@@ -1,53 +1,77 @@
 using System;
+using System.Linq;
 using System.Threading;
-using Meltabex.Mobile.Converters;
-using Meltabex.Mobile.Services;
-using Prism;
-using Prism.Ioc;
-using Xamarin.Forms;
+using Android.App;
+using Android.Content;
+using Android.Nfc;
+using Android.Runtime;
+using Meltabex.Mobile.Android;
+using Meltabex.Mobile.Android.Services;
+using Meltabex.Mobile.Views;
 using Xamarin.Forms.Internals;
 using Xunit;
 
 namespace Meltabex.Mobile.Tests
 {
-    // The app started as the head starts it (on the main thread, with a platform initializer), against the back end's replacement;
-    // the head's platform services are minimal ones of the tests' own.
+    // The app started as the user starts it: the Android system (the host's part) creates the head's MainApplication
+    // and MainActivity once; each test then comes back to the login page as a user does, against a freshly seeded back end.
     static class Started
     {
-        public sealed class Platform : IPlatformInitializer, IPlatformInfo, IIntercomService, INfcService, IBarcodeService
-        {
-            public string DeviceModel => "Test";
-            public string OSVersion => "10";
-            public string AppVersion => "1.0";
-            public void RegisterUser(string userId, string name) { }
-            public void UnregisterUser() { }
-            public event EventHandler<TextScannedEventArgs> NfcTagScanned;
-            public event EventHandler<TextScannedEventArgs> BarcodeTagScanned;
-            public void Init() { }
-            public System.Threading.Tasks.Task StartScan() => System.Threading.Tasks.Task.CompletedTask;
-            public System.Threading.Tasks.Task StopScan() => System.Threading.Tasks.Task.CompletedTask;
-
-            public void RegisterTypes(IContainerRegistry containerRegistry)
-            {
-                containerRegistry.RegisterInstance<INfcService>(this);
-                containerRegistry.RegisterSingleton<IBarcodeService, Platform>("ChainwayBarcodeService");
-            }
-        }
+        static readonly Instrumentation system = new Instrumentation();
+        static MainActivity activity;
 
         public static void App()
         {
-            Backend.Start();
-            DependencyService.Register<IPlatformInfo, Platform>();
-            DependencyService.Register<IIntercomService, Platform>();
-            UiThread.InvokeAsync(() => Application.Current = new Mobile.App(new Platform())).Wait();
+            if (activity == null)
+            {
+                var application = new MainApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
+                activity = new MainActivity { Intent = new Intent("android.intent.action.MAIN") };
+                UiThread.Invoke(() =>
+                {
+                    system.CallApplicationOnCreate(application);
+                    system.CallActivityOnCreate(activity, null);
+                    system.CallActivityOnResume(activity);
+                });
+            }
+
             UiThread.WaitIdle();
+            for (var i = 0; i < 20 && !AtLogin(); i++)
+            {
+                if (Prompts.Open.Count > 0) Screen.Answer(Prompts.Open.Last().Choices.LastOrDefault() ?? string.Empty);
+                else if (Screen.Overlay.Count == 0 && Xamarin.Forms.Application.Current.MainPage is Xamarin.Forms.NavigationPage home
+                    && home.Navigation.NavigationStack.Count == 1 && home.Navigation.ModalStack.Count == 0) Screen.Tap("Logout");
+                else Screen.Back();
+            }
+
+            Assert.True(AtLogin(), Screen.Render());
+            Settings.IdScanProvider = Settings.NfcScanProvider;
+            Backend.Start();
         }
+
+        static bool AtLogin() => Prompts.Open.Count == 0 && Screen.Overlay.Count == 0
+            && Xamarin.Forms.Application.Current.MainPage is LoginPage login && login.Navigation.ModalStack.Count == 0;
 
         public static void LogIn(string user, string password)
         {
             App();
             Screen.Type("Username", user);
             Screen.Type("Password", password + "\n");
+        }
+
+        // The NFC radio reads a tag: the system hands the activity the intent.
+        public static void Nfc(string hex)
+        {
+            var id = Convert.FromHexString(hex);
+            var intent = new Intent(NfcAdapter.ActionTagDiscovered).PutExtra(NfcAdapter.ExtraTag, new Tag(id));
+            UiThread.Invoke(() => system.CallActivityOnNewIntent(activity, intent));
+            UiThread.WaitIdle();
+        }
+
+        // The handheld's scanner reads a barcode: its service broadcasts it.
+        public static void Scan(string barcode)
+        {
+            UiThread.Invoke(() => activity.SendBroadcast(new Intent(ChainwayBarcodeService.ScanAction).PutExtra(ChainwayBarcodeService.ScanData, barcode)));
+            UiThread.WaitIdle();
         }
 
         // The screen once it shows the text (some view models load on a pool thread the main thread does not wait for).

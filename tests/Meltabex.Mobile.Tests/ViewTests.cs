@@ -8,25 +8,18 @@ using Xunit;
 
 namespace Meltabex.Mobile.Tests
 {
+    [Collection("App")]
     public class ViewTests
     {
-        class TestPlatformInfo : IPlatformInfo
-        {
-            public string DeviceModel => "Test";
-            public string OSVersion => "10";
-            public string AppVersion => "1.0";
-        }
-
         [Fact]
         public async System.Threading.Tasks.Task Every_page_and_view_of_the_app_constructs_with_the_app_resources()
         {
-            DependencyService.Register<IPlatformInfo, TestPlatformInfo>();
+            Started.App();
             var xamlTypes = typeof(App).Assembly.GetCustomAttributes<XamlResourceIdAttribute>().Select(a => a.Type).Where(t => t != typeof(App)).ToList();
             Assert.True(xamlTypes.Count >= 36);
 
             var failures = await UiThread.InvokeAsync(() =>
             {
-                Application.Current = new App();
                 return xamlTypes.Select(type =>
                 {
                     try
