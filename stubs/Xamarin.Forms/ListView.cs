@@ -140,7 +140,9 @@ namespace Xamarin.Forms
         {
             if (!UiThread.IsCurrent)
             {
-                UiThread.Post(Realise);
+                // The items as the changing thread left them (read between its changes): the main thread shows those.
+                var snapshot = ((IEnumerable)sender).Cast<object>().ToList();
+                UiThread.Post(() => { if (ItemsSource == sender) Realise(snapshot); });
                 return;
             }
             if (e.Action == NotifyCollectionChangedAction.Add && e.NewStartingIndex >= 0 && e.NewStartingIndex <= items.Count)
@@ -150,11 +152,13 @@ namespace Xamarin.Forms
             else Realise();
         }
 
-        void Realise()
+        void Realise() => Realise(ItemsSource?.Cast<object>().ToList());
+
+        void Realise(List<object> source)
         {
             while (items.Count > 0) RemoveAt(items.Count - 1);
-            if (ItemsSource == null) return;
-            foreach (var item in ItemsSource.Cast<object>().ToList()) Insert(items.Count, item);
+            if (source == null) return;
+            foreach (var item in source) Insert(items.Count, item);
         }
 
         void Insert(int index, object item)
