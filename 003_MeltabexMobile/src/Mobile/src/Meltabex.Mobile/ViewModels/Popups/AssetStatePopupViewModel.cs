@@ -40,9 +40,9 @@ namespace Meltabex.Mobile.ViewModels.Popups
                 ServiceResult<AssetStateDto> result
                     =
                     await apiAssetService.GetAssetStateAsync(assetId).ConfigureAwait(false);
-                Asset = result.Data;
+                result.Data.States = result.Data.States.Where(s => s.DueOn.HasValue).OrderByDescending(s => s.DueOn).ToList();
 
-                Asset.States = Asset.States.Where(s => s.DueOn.HasValue).OrderByDescending(s => s.DueOn).ToList();
+                Asset = result.Data;
                 IsBusy = false;
             }
         }
