@@ -741,6 +741,7 @@ namespace Meltabex.Mobile.ViewModels {
         }
 
         async Task OnSessionExpiredAsync() {
+            MessagingCenter.Unsubscribe<BaseApiService>(this, "SessionExpired");
             await ShowMessageAsync("Please sign in again", "Session expired");
             await ExecuteLogoutCommand().ConfigureAwait(false);
         }

@@ -147,7 +147,7 @@ namespace Meltabex.Mobile.ViewModels
             {
                 var fileService = new FileService();
                 var path = Path.Combine(fileService.GetDownloadsFolderPath(), "log.txt");
-                File.WriteAllText(path, await fileService.ReadTextAsync("log.txt").ConfigureAwait(false));
+                File.WriteAllText(path, await fileService.ExistsAsync("log.txt").ConfigureAwait(false) ? await fileService.ReadTextAsync("log.txt").ConfigureAwait(false) : string.Empty);
                 ShowSuccessToast($"Error log exported to {path}");
             }
             catch (Exception exception)
