@@ -125,9 +125,10 @@ namespace Xamarin.Forms
 
         public void Apply()
         {
-            Detach();
+            var old = unsubscribe.ToList();
+            unsubscribe.Clear();
             var source = Source;
-            if (Binding is TemplateBinding && source == null) return;
+            if (Binding is TemplateBinding && source == null) { old.ForEach(u => u()); return; }
             var parts = Parts(path);
             object current = source;
             var resolved = true;
@@ -136,6 +137,7 @@ namespace Xamarin.Forms
                 Watch(current, parts[i]);
                 if (current == null || !TryGet(current, parts[i], out current)) { resolved = false; current = null; break; }
             }
+            old.ForEach(u => u()); // unsubscribed only once watched anew: a change raised on another thread meanwhile is not lost
             if (Mode == BindingMode.OneWayToSource)
             {
                 if (!applied) { applied = true; TargetChanged(); }
@@ -184,7 +186,7 @@ namespace Xamarin.Forms
                 var name = part.StartsWith("[") ? null : part.Split('[')[0];
                 PropertyChangedEventHandler handler = (s, e) =>
                 {
-                    if (applying) return;
+                    if (applying && UiThread.IsCurrent) return;
                     if (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == name || (name == null && e.PropertyName.StartsWith("Item")))
                         UiThread.OnMain(Apply);
                 };
