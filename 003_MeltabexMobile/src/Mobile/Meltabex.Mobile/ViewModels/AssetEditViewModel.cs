@@ -161,6 +161,7 @@ namespace Meltabex.Mobile.ViewModels
             set => this.SetProperty(ref this.asset, value, () =>
             {
                 this.RaisePropertyChanged(nameof(Tags));
+                this.RaisePropertyChanged(nameof(RfidNumber));
             });
         }
 

@@ -324,8 +324,8 @@ namespace Meltabex.Mobile.ViewModels.Popups
 
             for (var i = 0; i <= Enum.GetValues(typeof(CategoryType)).Cast<int>().Max(); i++)
             {
-                RaisePropertyChanged($"CategoriesTier{i}");
                 RaisePropertyChanged($"SelectCategoryTier{i}");
+                RaisePropertyChanged($"CategoriesTier{i}");
             }
         }
     }
