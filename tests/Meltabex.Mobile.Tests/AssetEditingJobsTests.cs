@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using System.Net.Http;
-using System.Net.Http.Headers;
-using System.Net.Http.Json;
 using System.Text.Json;
 using Meltabex.Mobile.ViewModels;
 using Xamarin.Forms.Internals;
@@ -15,30 +13,13 @@ namespace Meltabex.Mobile.Tests
     [Collection("App")]
     public class AssetEditingJobsTests
     {
-        static T PageViewModel<T>() => (T)Screen.CurrentPage.BindingContext;
-
-        // What the back end holds, read as the engineer.
-        static JsonElement Held(string path)
-        {
-            using var http = new HttpClient { BaseAddress = new Uri(Backend.Url) };
-            var signin = http.PostAsJsonAsync("/auth/login", new { Username = "engineer", Password = "engineer1" }).Result
-                .Content.ReadFromJsonAsync<JsonElement>().Result;
-            http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", signin.GetProperty("accessToken").GetString());
-            return http.GetFromJsonAsync<JsonElement>(path).Result;
-        }
-
         static string[] Serials(JsonElement assets) => assets.EnumerateArray().Select(a => a.GetProperty("serialNumber").GetString()).ToArray();
 
         // Searches each barcode and queues the asset from its state popup.
         static void Queue(params string[] barcodes)
         {
             for (var i = 0; i < barcodes.Length; i++)
-            {
-                Screen.Type("SearchEntry", barcodes[i] + "\n");
-                Started.Showing("--- popup AssetStatePopup");
-                Screen.Tap("Q");
-                Started.Showing($"Queue: {i + 1} item(s)");
-            }
+                Started.Queue(barcodes[i], i + 1);
         }
 
         static void EditQueued(string barcode)
@@ -87,7 +68,7 @@ namespace Meltabex.Mobile.Tests
             Alert("BCM Number: BCM000303");
 
             Assert.Contains("== AssetsPage", Started.Showing("Queue: 2 item(s)"));
-            var added = Held("/api/assets?SerialNumber=BCM000302")[0];
+            var added = Backend.Call(HttpMethod.Get, "/api/assets?SerialNumber=BCM000302")[0];
             Assert.Equal("NEW-2001", added.GetProperty("tagNumber").GetString());
             Assert.Equal("E2009999", added.GetProperty("rfidNumber").GetString());
             Assert.Equal("New chain sling", added.GetProperty("description").GetString());
@@ -97,8 +78,8 @@ namespace Meltabex.Mobile.Tests
             Assert.Equal("Main Yard / Bay A", added.GetProperty("locationName").GetString());
             Assert.Equal("spare", added.GetProperty("tags")[0].GetString());
             Assert.Equal(1500, added.GetProperty("attributeValues").GetProperty("swl").GetProperty("value").GetInt32());
-            Assert.Null(Held("/api/assets?SerialNumber=BCM000303")[0].GetProperty("rfidNumber").GetString());
-            Assert.Equal(new[] { "BCM000302", "BCM000303" }, Serials(Held("/api/queue")));
+            Assert.Null(Backend.Call(HttpMethod.Get, "/api/assets?SerialNumber=BCM000303")[0].GetProperty("rfidNumber").GetString());
+            Assert.Equal(new[] { "BCM000302", "BCM000303" }, Serials(Backend.Call(HttpMethod.Get, "/api/queue")));
         }
 
         [Fact]
@@ -121,7 +102,7 @@ namespace Meltabex.Mobile.Tests
             screen = Started.Showing("Description | Relabelled sling");
             Assert.Contains("Barcode | MX-1002B", screen);
             Assert.Contains("RFID | E2000002", screen);
-            var held = Held("/api/assets/a0000000-0000-0000-0000-000000000002");
+            var held = Backend.Call(HttpMethod.Get, "/api/assets/a0000000-0000-0000-0000-000000000002");
             Assert.Equal("MX-1002B", held.GetProperty("tagNumber").GetString());
             Assert.Equal("E2000002", held.GetProperty("rfidNumber").GetString());
             Assert.Equal("Relabelled sling", held.GetProperty("description").GetString());
@@ -150,7 +131,7 @@ namespace Meltabex.Mobile.Tests
             var screen = Started.Showing("== AssetAddPage");
             Assert.DoesNotContain("--- popup", screen);
             Assert.Contains("Category | Select category", screen);
-            Assert.Null(PageViewModel<AssetAddViewModel>().Asset.CategoryId);
+            Assert.Null(Started.PageViewModel<AssetAddViewModel>().Asset.CategoryId);
         }
 
         [Fact]
@@ -171,8 +152,8 @@ namespace Meltabex.Mobile.Tests
             Started.Showing("Toast: Event successfully saved.");
             var screen = Started.Showing("BCM000105");
             Assert.Contains("( ) PAT Test Due " + Due(65), screen);
-            Assert.Equal(new[] { "BCM000105" }, Serials(Held("/api/queue")));
-            var recorded = Held("/api/events?AssetId=a0000000-0000-0000-0000-000000000001")[0];
+            Assert.Equal(new[] { "BCM000105" }, Serials(Backend.Call(HttpMethod.Get, "/api/queue")));
+            var recorded = Backend.Call(HttpMethod.Get, "/api/events?AssetId=a0000000-0000-0000-0000-000000000001")[0];
             Assert.Equal("Thorough Examination (LOLER)", recorded.GetProperty("eventTypeName").GetString());
             Assert.Equal("Pass", recorded.GetProperty("statusName").GetString());
             Assert.Equal("All good", recorded.GetProperty("notes").GetString());
@@ -185,8 +166,8 @@ namespace Meltabex.Mobile.Tests
             Screen.Tap("Save");
 
             Assert.Contains("Assets: 0", Started.Showing("== QueuePage"));
-            Assert.Empty(Held("/api/queue").EnumerateArray());
-            Assert.Equal("Service", Held("/api/events?AssetId=a0000000-0000-0000-0000-000000000005")[0].GetProperty("eventTypeName").GetString());
+            Assert.Empty(Backend.Call(HttpMethod.Get, "/api/queue").EnumerateArray());
+            Assert.Equal("Service", Backend.Call(HttpMethod.Get, "/api/events?AssetId=a0000000-0000-0000-0000-000000000005")[0].GetProperty("eventTypeName").GetString());
         }
 
         [Fact]
@@ -204,7 +185,7 @@ namespace Meltabex.Mobile.Tests
             var screen = Started.Showing("Toast: Regime successfully stopped.");
             Assert.DoesNotContain("PAT Test Due", screen);
             Assert.DoesNotContain("Stop selected regime", screen);
-            Assert.Empty(Held("/api/assets/a0000000-0000-0000-0000-000000000005/state").GetProperty("states").EnumerateArray());
+            Assert.Empty(Backend.Call(HttpMethod.Get, "/api/assets/a0000000-0000-0000-0000-000000000005/state").GetProperty("states").EnumerateArray());
         }
 
         // Rules the jobs rest on.
@@ -244,7 +225,7 @@ namespace Meltabex.Mobile.Tests
             Started.Showing("Category | Select category");
             Screen.Tap("Save");
             Assert.Contains("[Validation: Category required.]", Alert("Validation"));
-            Assert.Equal("ca000000-0000-0000-0000-000000001111", Held("/api/assets/a0000000-0000-0000-0000-000000000001").GetProperty("categoryId").GetString());
+            Assert.Equal("ca000000-0000-0000-0000-000000001111", Backend.Call(HttpMethod.Get, "/api/assets/a0000000-0000-0000-0000-000000000001").GetProperty("categoryId").GetString());
         }
 
         [Fact]
@@ -276,7 +257,7 @@ namespace Meltabex.Mobile.Tests
             Queue("MX-1005");
             Screen.Tap("ViewQueueButton");
             Screen.Tap("AdHocIcon.png");
-            var events = PageViewModel<EventViewModel>();
+            var events = Started.PageViewModel<EventViewModel>();
             Assert.Contains("Toolbar: [Save] (disabled)", Started.Showing("PAT Test Due"));
             Assert.Equal("Select event type", events.Error);
 

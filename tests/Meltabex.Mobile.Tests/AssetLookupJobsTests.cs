@@ -2,9 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
-using System.Net.Http.Headers;
-using System.Net.Http.Json;
-using System.Text.Json;
 using Xamarin.Forms.Internals;
 using Xunit;
 using ZXing.Net.Mobile.Forms;
@@ -19,20 +16,9 @@ namespace Meltabex.Mobile.Tests
 
         static string Asset(int n) => $"a0000000-0000-0000-0000-{n:D12}";
 
-        // A call to the back end as a signed-in engineer.
-        static JsonElement Call(HttpMethod method, string path, object body = null)
-        {
-            using var http = new HttpClient { BaseAddress = new Uri(Backend.Url) };
-            var login = http.PostAsJsonAsync("/auth/login", new { Username = "engineer", Password = "engineer1" }).Result;
-            http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", login.Content.ReadFromJsonAsync<JsonElement>().Result.GetProperty("accessToken").GetString());
-            var response = http.SendAsync(new HttpRequestMessage(method, path) { Content = body == null ? null : JsonContent.Create(body) }).Result;
-            Assert.True(response.IsSuccessStatusCode, path + ": " + response.StatusCode);
-            return response.Content.ReadFromJsonAsync<JsonElement>().Result;
-        }
+        static string[] Queued() => Backend.Call(HttpMethod.Get, "/api/queue").EnumerateArray().Select(a => a.GetProperty("tagNumber").GetString()).ToArray();
 
-        static string[] Queued() => Call(HttpMethod.Get, "/api/queue").EnumerateArray().Select(a => a.GetProperty("tagNumber").GetString()).ToArray();
-
-        static void AddAsset(string barcode) => Call(HttpMethod.Post, "/api/assets",
+        static void AddAsset(string barcode) => Backend.Call(HttpMethod.Post, "/api/assets",
             new { TagNumber = barcode, DivisionId = North, LocationId = BayA, CategoryId = "ca000000-0000-0000-0000-000000000031" });
 
         static int Rows(string screen) => screen.Split('\n').Count(l => l.StartsWith("  - BCM"));
@@ -161,7 +147,7 @@ namespace Meltabex.Mobile.Tests
             Started.Showing("[Confirmation: Do you really want to make this asset inactive?] <Yes> <No>");
             Screen.Answer("Yes");
             Assert.DoesNotContain("--- popup", Started.Showing("notice: Toast: Asset successfully made inactive."));
-            Assert.False(Call(HttpMethod.Get, "/api/assets/" + Asset(11)).GetProperty("isActive").GetBoolean());
+            Assert.False(Backend.Call(HttpMethod.Get, "/api/assets/" + Asset(11)).GetProperty("isActive").GetBoolean());
 
             Screen.Tap("BCM000117");
             Started.Showing("This asset is inactive  [Make active]");
@@ -169,7 +155,7 @@ namespace Meltabex.Mobile.Tests
             Started.Showing("Do you really want to make this asset active?");
             Screen.Answer("Yes");
             Started.Showing("notice: Toast: Asset successfully made active.");
-            var asset = Call(HttpMethod.Get, "/api/assets/" + Asset(17));
+            var asset = Backend.Call(HttpMethod.Get, "/api/assets/" + Asset(17));
             Assert.True(asset.GetProperty("isActive").GetBoolean());
             Assert.Equal("Main Yard / Bay A", asset.GetProperty("locationName").GetString());
         }
@@ -179,7 +165,7 @@ namespace Meltabex.Mobile.Tests
         public void The_documents_of_an_asset_and_its_category_download_and_open()
         {
             Started.App();
-            Call(HttpMethod.Post, "/api/queue/add", new[] { Asset(1) });
+            Backend.Call(HttpMethod.Post, "/api/queue/add", new[] { Asset(1) });
             LogInAs("engineer", "engineer1");
             Started.Showing("Queue: 1 item(s)");
             Screen.Tap("ViewQueueButton");
@@ -216,7 +202,7 @@ namespace Meltabex.Mobile.Tests
 
             Screen.Tap("ViewQueueButton");
             Started.Showing("Assets: 2");
-            Call(HttpMethod.Post, "/api/queue/add", new[] { Asset(9) });
+            Backend.Call(HttpMethod.Post, "/api/queue/add", new[] { Asset(9) });
             Screen.Tap("itemsList");
             Assert.Contains("  - BCM000109 | MX-1009 |", Started.Showing("Assets: 3"));
 

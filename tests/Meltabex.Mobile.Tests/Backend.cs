@@ -1,4 +1,9 @@
+using System;
 using System.Linq;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Net.Http.Json;
+using System.Text.Json;
 using Meltabex.Api;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting.Server;
@@ -28,6 +33,17 @@ namespace Meltabex.Mobile.Tests
 
                 Settings.ServiceUrl = Url;
             }
+        }
+
+        // A call to the back end as the signed-in engineer: what it holds, or a change made behind the app's back.
+        public static JsonElement Call(HttpMethod method, string path, object body = null)
+        {
+            using var http = new HttpClient { BaseAddress = new Uri(Url) };
+            var login = http.PostAsJsonAsync("/auth/login", new { Username = "engineer", Password = "engineer1" }).Result;
+            http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", login.Content.ReadFromJsonAsync<JsonElement>().Result.GetProperty("accessToken").GetString());
+            var response = http.SendAsync(new HttpRequestMessage(method, path) { Content = body == null ? null : JsonContent.Create(body) }).Result;
+            Xunit.Assert.True(response.IsSuccessStatusCode, path + ": " + response.StatusCode);
+            return response.Content.ReadFromJsonAsync<JsonElement>().Result;
         }
     }
 }

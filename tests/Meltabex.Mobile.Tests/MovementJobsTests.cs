@@ -19,15 +19,6 @@ namespace Meltabex.Mobile.Tests
 
         static Guid Asset(int n) => G($"a0000000-0000-0000-0000-{n:D12}");
 
-        // The user searches a barcode (one hit: the state popup) and queues it with Q.
-        static void Queue(string barcode, int count)
-        {
-            Screen.Type("SearchEntry", barcode + "\n");
-            Started.Showing("== AssetStatePopup");
-            Screen.Tap("Q");
-            Started.Showing($"Queue: {count} item(s)");
-        }
-
         // The rows of the events-due list, each as "serial type".
         static string[] Due(string screen) => screen.Split('\n').SkipWhile(l => !l.StartsWith("List lookupItemsList")).Skip(1)
             .TakeWhile(l => l.StartsWith("  - ")).Select(l => string.Join(" ", l.Substring(4).Split("  ").Take(2))).ToArray();
@@ -38,8 +29,8 @@ namespace Meltabex.Mobile.Tests
         public async Task Moving_the_queue_moves_its_assets_and_releases_only_the_ticked_events()
         {
             Started.LogIn("engineer", "engineer1");
-            Queue("MX-1001", 1);
-            Queue("MX-1003", 2);
+            Started.Queue("MX-1001", 1);
+            Started.Queue("MX-1003", 2);
             Screen.Tap("ViewQueueButton");
             Screen.Tap("transfer.jpg");
             Screen.Pick("LocationPicker", "Workshop");
@@ -68,7 +59,7 @@ namespace Meltabex.Mobile.Tests
         public async Task Transferring_the_queue_takes_its_assets_to_the_other_depot()
         {
             Started.LogIn("engineer", "engineer1");
-            Queue("MX-1002", 1);
+            Started.Queue("MX-1002", 1);
             Screen.Tap("ViewQueueButton");
             Screen.Tap("PastedTruck.png");
             Screen.Pick("DivisionPicker", "South Depot");
@@ -94,7 +85,7 @@ namespace Meltabex.Mobile.Tests
         public async Task Transferring_one_asset_found_in_another_depot_brings_it_here_and_leaves_the_queue()
         {
             Started.LogIn("engineer", "engineer1");
-            Queue("MX-1001", 1);
+            Started.Queue("MX-1001", 1);
             Screen.Type("SearchEntry", "EX-3001\n");
             Screen.Answer("YES");
             Started.Showing("Asset Found:");
@@ -169,7 +160,7 @@ namespace Meltabex.Mobile.Tests
         public async Task A_move_of_assets_held_in_another_depot_is_refused_by_the_app_and_by_the_back_end()
         {
             Started.LogIn("engineer", "engineer1");
-            Queue("MX-1001", 1);
+            Started.Queue("MX-1001", 1);
             Screen.Tap("Depot: North Depot");
             Screen.Pick("depotPicker", "South Depot");
             Started.Showing("Picker Sub-location: <Dock 1>");
@@ -200,7 +191,7 @@ namespace Meltabex.Mobile.Tests
         public async Task A_move_needs_a_location_and_with_nothing_to_recheck_goes_straight_through()
         {
             Started.LogIn("engineer", "engineer1");
-            Queue("MX-1005", 1);
+            Started.Queue("MX-1005", 1);
             Screen.Tap("ViewQueueButton");
             Screen.Tap("transfer.jpg");
             Screen.Tap("Move");

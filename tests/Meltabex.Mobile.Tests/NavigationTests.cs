@@ -13,8 +13,6 @@ namespace Meltabex.Mobile.Tests
     [Collection("App")]
     public class NavigationTests
     {
-        static T PageViewModel<T>() => (T)Screen.CurrentPage.BindingContext;
-
         static T PopupViewModel<T>() => (T)PopupNavigation.Instance.PopupStack.Last().BindingContext;
 
         [Fact]
@@ -30,20 +28,20 @@ namespace Meltabex.Mobile.Tests
             var screen = Started.Showing("Material");
             Assert.DoesNotContain("--- popup", screen);
             Assert.Contains("Category | Lifting Equipment/Slings", screen);
-            Assert.Equal(Guid.Parse("ca000000-0000-0000-0000-000000000011"), PageViewModel<AssetAddViewModel>().Asset.CategoryId);
+            Assert.Equal(Guid.Parse("ca000000-0000-0000-0000-000000000011"), Started.PageViewModel<AssetAddViewModel>().Asset.CategoryId);
 
             Screen.Tap("Lifting Equipment/Slings");
             Screen.Tap("Unselect");
 
             Assert.Contains("Category | Select category", Started.Showing("== AssetAddPage"));
-            Assert.Null(PageViewModel<AssetAddViewModel>().Asset.CategoryId);
+            Assert.Null(Started.PageViewModel<AssetAddViewModel>().Asset.CategoryId);
         }
 
         [Fact]
         public void Logging_out_leaves_only_the_login_page()
         {
             Started.LogIn("user", "user1");
-            var home = PageViewModel<AssetsViewModel>();
+            var home = Started.PageViewModel<AssetsViewModel>();
             Screen.Tap("Settings");
             Screen.Tap("Close");
 

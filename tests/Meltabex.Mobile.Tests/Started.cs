@@ -74,6 +74,17 @@ namespace Meltabex.Mobile.Tests
             UiThread.WaitIdle();
         }
 
+        // The user searches a barcode (one hit: the state popup) and queues it with Q.
+        public static void Queue(string barcode, int count)
+        {
+            Screen.Type("SearchEntry", barcode + "\n");
+            Showing("== AssetStatePopup");
+            Screen.Tap("Q");
+            Showing($"Queue: {count} item(s)");
+        }
+
+        public static T PageViewModel<T>() => (T)Screen.CurrentPage.BindingContext;
+
         // The screen once it shows the text (some view models load on a pool thread the main thread does not wait for).
         public static string Showing(string text)
         {
