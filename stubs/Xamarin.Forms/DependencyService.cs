@@ -22,15 +22,6 @@ namespace Xamarin.Forms
             }
         }
 
-        public static void RegisterSingleton<T>(T instance) where T : class
-        {
-            lock (types)
-            {
-                types[typeof(T)] = instance.GetType();
-                instances[typeof(T)] = instance;
-            }
-        }
-
         public static T Get<T>(DependencyFetchTarget fetchTarget = DependencyFetchTarget.GlobalInstance) where T : class
         {
             lock (types)

@@ -12,10 +12,6 @@ namespace Xamarin.Forms
 
         public static string RuntimePlatform => Android;
 
-        public static TargetIdiom Idiom => TargetIdiom.Phone;
-
-        public static bool IsInvokeRequired => !UiThread.IsCurrent;
-
         public static void BeginInvokeOnMainThread(Action action) => UiThread.Post(action);
 
         public static double GetNamedSize(NamedSize size, Type targetElementType)
@@ -30,8 +26,6 @@ namespace Xamarin.Forms
             }
         }
     }
-
-    public enum TargetIdiom { Unsupported, Phone, Tablet, Desktop, TV, Watch }
 
     public enum NamedSize { Default, Micro, Small, Medium, Large }
 }
