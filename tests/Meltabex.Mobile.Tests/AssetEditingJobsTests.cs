@@ -212,6 +212,25 @@ namespace Meltabex.Mobile.Tests
         }
 
         [Fact]
+        public void Editing_keeps_a_stored_choice_and_saves_a_newly_picked_one()
+        {
+            static string Voltage() => Backend.Call(HttpMethod.Get, "/api/assets/a0000000-0000-0000-0000-000000000005")
+                .GetProperty("attributeValues").GetProperty("voltage").GetProperty("value").GetProperty("value").GetString();
+            Started.LogIn("engineer", "engineer1");
+            EditQueued("MX-1005");
+            Started.Showing("Voltage | Picker: <110V> (110V | 230V | 400V)");
+            Screen.Tap("Save");
+            Started.Showing("== AssetShowPage");
+            Assert.Equal("110V", Voltage());
+
+            Screen.Tap("Edit");
+            Screen.Pick("Voltage", "400V");
+            Screen.Tap("Save");
+            Started.Showing("== AssetShowPage");
+            Assert.Equal("400V", Voltage());
+        }
+
+        [Fact]
         public void Editing_names_a_required_attribute_left_empty_and_a_missing_category()
         {
             Started.LogIn("engineer", "engineer1");

@@ -34,11 +34,11 @@ namespace Meltabex.Mobile.Controls.Questions {
                 case Dtos.Api.Enums.InputControlType.CheckBox:
                     return (ControlTemplate) Resources["CheckInputValueTemplate"];
                 case Dtos.Api.Enums.InputControlType.YesNo:
-                    return (ControlTemplate) Resources["PickerInputValueTemplate"];
+                    return (ControlTemplate) Resources["YesNoInputValueTemplate"];
                 case Dtos.Api.Enums.InputControlType.PassFail:
-                    return (ControlTemplate) Resources["PickerInputValueTemplate"];
+                    return (ControlTemplate) Resources["PassFailInputValueTemplate"];
                 case Dtos.Api.Enums.InputControlType.PassCautionFail:
-                    return (ControlTemplate) Resources["PickerInputValueTemplate"];
+                    return (ControlTemplate) Resources["PassCautionFailInputValueTemplate"];
                 case Dtos.Api.Enums.InputControlType.DatePicker:
                     return (ControlTemplate) Resources["DateInputValueTemplate"];
                 case Dtos.Api.Enums.InputControlType.FileUpload:

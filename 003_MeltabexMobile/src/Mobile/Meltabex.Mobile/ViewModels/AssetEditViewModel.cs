@@ -387,7 +387,7 @@ namespace Meltabex.Mobile.ViewModels
                                 Text = ais.newAttr.Text,
                                 IsRequired = ais.newAttr.IsRequired,
                                 Value = attr.Value.Value
-                            }
+                            }.SelectStoredValue()
                             : new AttributeModel
                             {
                                 Name = ais.newAttr.Name,

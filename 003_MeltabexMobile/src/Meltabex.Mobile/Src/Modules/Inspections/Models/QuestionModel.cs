@@ -20,6 +20,10 @@ namespace Meltabex.Mobile.Models
         {
             return Type.ToString();
         }
+
+        public override bool Equals(object obj) => obj is RadioButtonOptionModel<T> other && Equals(Type, other.Type);
+
+        public override int GetHashCode() => Type.GetHashCode();
     }
 
     public abstract class QuestionModel : BindableBase
@@ -303,6 +307,9 @@ namespace Meltabex.Mobile.Models
 
                 case InputControlType.YesNo:
                     return SelectedYesNoOption?.Type == YesNoType.Yes;
+
+                case InputControlType.PassCautionFail:
+                    return SelectedPassCautionFailOption?.Type.ToString();
 
                 default:
                     return Value;
