@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Text.Json;
@@ -57,6 +58,7 @@ namespace Meltabex.Mobile.Tests
             Screen.Pick("Select group", "Rigging Team");
             Screen.Pick("Select cost centre", "CC-200 Maintenance");
             Screen.Type("Add tag", "spare\n");
+            var offMain = Started.OffMainThread(Started.PageViewModel<AssetAddViewModel>());
 
             Screen.Tap("Save & New");
             Assert.Contains("[Item successfully saved.: BCM Number: BCM000302]", Alert("BCM Number"));
@@ -68,6 +70,7 @@ namespace Meltabex.Mobile.Tests
             Alert("BCM Number: BCM000303");
 
             Assert.Contains("== AssetsPage", Started.Showing("Queue: 2 item(s)"));
+            Assert.Empty(offMain);
             var added = Backend.Call(HttpMethod.Get, "/api/assets?SerialNumber=BCM000302")[0];
             Assert.Equal("NEW-2001", added.GetProperty("tagNumber").GetString());
             Assert.Equal("E2009999", added.GetProperty("rfidNumber").GetString());
@@ -145,6 +148,12 @@ namespace Meltabex.Mobile.Tests
             Screen.Tap("Thorough Examination (LOLER) Due " + Due(13));
             Started.Showing("Inspector name");
             Screen.Type("Inspector name", "Ivy Inspector");
+            var photo = Path.GetTempFileName();
+            File.WriteAllBytes(photo, new byte[] { 1, 2, 3 });
+            Screen.Tap("Take a photo");
+            Screen.Answer(photo);
+            Started.Showing("(image photo)");
+            Assert.Equal("AQID", Started.PageViewModel<EventViewModel>().Headers.SelectMany(h => h.Questions).Single(q => q.Name == "tagPhoto").GetValue());
             Screen.Pick("Status", "Pass");
             Screen.Type("Notes", "All good");
             Screen.Tap("Save");
@@ -296,6 +305,18 @@ namespace Meltabex.Mobile.Tests
             Assert.Contains("Toolbar: [Save] (disabled)", screen);
             Assert.Contains("Picker: <> (Pass | Caution | Fail | Out of service)", screen);
             Assert.Equal("Status required.\nPlease fill all required questions", events.Error);
+
+            // A daily regime with no interval set: due when done.
+            Screen.Tap("Pre-use check");
+            Screen.Pick("Status", "Pass");
+            Started.Showing("Toolbar: [Save]\n");
+            Assert.Equal(events.NewEvent.DoneOn, events.NewEvent.DueOn);
+
+            // A type that can't be loaded leaves no event of the type picked before.
+            Settings.ServiceUrl = "http://127.0.0.1:9";
+            Screen.Tap("Repair");
+            Settings.ServiceUrl = Backend.Url;
+            Assert.Null(events.NewEvent);
         }
     }
 }

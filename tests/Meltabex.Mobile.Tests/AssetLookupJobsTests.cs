@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
+using Meltabex.Mobile.ViewModels;
 using Xamarin.Forms.Internals;
 using Xunit;
 using ZXing.Net.Mobile.Forms;
@@ -193,9 +194,11 @@ namespace Meltabex.Mobile.Tests
             Started.LogIn("engineer", "engineer1");
             Search("MX-100%");
             Started.Showing("Search result: 9 item(s)");
+            var offMain = Started.OffMainThread(Started.PageViewModel<AssetsViewModel>(), Started.PageViewModel<AssetsViewModel>().SearchItemsList);
             Screen.Tap("BCM000101 > Q");
             Screen.Tap("BCM000103 > Q");
             var home = Started.Showing("Queue: 2 item(s)");
+            Assert.Empty(offMain);
             Assert.Contains("Search result: 7 item(s)", home);
             Assert.DoesNotContain("  - BCM000103 | MX-1003 | L-5503 | [Q]", home);
             Assert.Equal(new[] { "MX-1001", "MX-1003" }, Queued());
@@ -211,14 +214,51 @@ namespace Meltabex.Mobile.Tests
             Screen.Back();
             Started.Showing("== QueuePage");
 
+            var queue = Started.PageViewModel<QueueViewModel>();
+            offMain = Started.OffMainThread(queue, queue.ItemsList);
             Screen.Tap("BCM000101");
             Screen.Tap("Remove");
             Assert.DoesNotContain("MX-1001", Started.Showing("Assets: 2"));
+            Assert.Empty(offMain);
+            Assert.Null(queue.SelectedItem);
             Assert.Equal(new[] { "MX-1003", "MX-1009" }, Queued());
 
             Screen.Tap("Clear");
             Assert.Contains("(no items)", Started.Showing("Assets: 0"));
             Assert.Empty(Queued());
+        }
+
+        [Fact]
+        public void A_queue_call_that_fails_is_reported_and_leaves_the_pages_usable()
+        {
+            Started.LogIn("engineer", "engineer1");
+            Search("MX-100%");
+            Started.Showing("Search result: 9 item(s)");
+            Screen.Tap("BCM000102 > Q");
+            Started.Showing("Queue: 1 item(s)");
+            var home = Started.PageViewModel<AssetsViewModel>();
+            Settings.ServiceUrl = "http://127.0.0.1:9";
+            try
+            {
+                Screen.Tap("BCM000101 > Q");
+                Started.Showing("Queueing item failed!");
+                Screen.Answer("OK");
+                Assert.False(home.IsBusy);
+
+                Screen.Tap("ViewQueueButton");
+                Started.Showing("Sorry something has gone wrong!");
+                Screen.Answer("OK");
+                var queue = Started.PageViewModel<QueueViewModel>();
+                Screen.Tap("itemsList");
+                Started.Showing("Sorry something has gone wrong!");
+                Screen.Answer("OK");
+                Assert.False(queue.IsBusy);
+                Assert.False(queue.IsRefreshing);
+            }
+            finally
+            {
+                Settings.ServiceUrl = Backend.Url;
+            }
         }
 
         // Search rules: each type searches its own field here and in the other depots; 0 / 1 / many hits.

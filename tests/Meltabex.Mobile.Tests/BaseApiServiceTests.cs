@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Net.Http;
 using System.Threading.Tasks;
 using Meltabex.Mobile.Common;
 using Meltabex.Mobile.Dtos.Api;
@@ -76,6 +77,31 @@ namespace Meltabex.Mobile.Tests
 
             Assert.False(result.IsSuccess);
             Assert.Equal("Not Found", result.Error);
+        }
+
+        [Fact]
+        public async Task Several_asset_ids_go_to_the_recheck_release_and_location_look_ups()
+        {
+            await Auth().LoginAsync("engineer", "engineer1");
+            var ids = new[] { Guid.Parse("a0000000-0000-0000-0000-000000000001"), Guid.Parse("a0000000-0000-0000-0000-000000000002") };
+
+            Assert.True((await new ApiEventService().MoveRecheckReleaseAsync(ids)).IsSuccess);
+            Assert.True((await new ApiEventService().TransferRecheckReleaseAsync(ids)).IsSuccess);
+            Assert.True((await new ApiLocationService().GetLocationsAsync(assetIds: ids)).IsSuccess);
+        }
+
+        class Client : BaseApiService
+        {
+            public HttpClient Create(bool useAuthorization) => CreateHttpClient(useAuthorization);
+        }
+
+        [Fact]
+        public async Task A_call_without_authorization_carries_no_bearer_from_an_earlier_call()
+        {
+            await Auth().LoginAsync("engineer", "engineer1");
+
+            Assert.Equal(App.Session.Jwt, new Client().Create(true).DefaultRequestHeaders.Authorization.Parameter);
+            Assert.Null(new Client().Create(false).DefaultRequestHeaders.Authorization);
         }
 
         [Fact]

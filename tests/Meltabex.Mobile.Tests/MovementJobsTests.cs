@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Meltabex.Mobile.Dtos.Api;
 using Meltabex.Mobile.Services.Api;
+using Meltabex.Mobile.ViewModels;
 using Xamarin.Forms.Internals;
 using Xunit;
 
@@ -119,8 +120,11 @@ namespace Meltabex.Mobile.Tests
                 Motions = new[] { "12", "21", "22" }.Select(l => new MoveAssetDto { DivisionId = North, FromLocationId = G("10000000-0000-0000-0000-0000000000" + l), ToLocationId = BayA }).ToList(),
             });
 
+            var home = Started.PageViewModel<AssetsViewModel>();
+            var offMain = Started.OffMainThread(home, home.LookupItemsList);
             Screen.Tap("Lookup");
             Assert.Equal(15, Due(Started.Showing("BCM000108  PAT Test")).Length);
+            Assert.Empty(offMain);
 
             await events.TransferAssetsAsync(new TransferEventDto
             {
@@ -152,6 +156,15 @@ namespace Meltabex.Mobile.Tests
 
             Screen.Type("SearchEntry", "SX-2001\n");
             Assert.Contains("Location  South Yard / Dock 1", Started.Showing("== AssetStatePopup"));
+            Screen.Tap("Cancel");
+
+            // A depot with no locations yet: none is current any more.
+            Screen.Tap("Depot: South Depot");
+            Screen.Pick("depotPicker", "West Depot");
+            Screen.Tap("background");
+            Started.Showing("Depot: West Depot");
+            Assert.Null(App.Session.CurrentLocation);
+            Assert.Null(App.Session.CurrentSubLocation);
         }
 
         // Rules

@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.ComponentModel;
 using System.Linq;
 using System.Threading;
 using Android.App;
@@ -84,6 +87,16 @@ namespace Meltabex.Mobile.Tests
         }
 
         public static T PageViewModel<T>() => (T)Screen.CurrentPage.BindingContext;
+
+        // What of a view model and its bound lists changes from now on on another thread than the main thread.
+        public static List<string> OffMainThread(INotifyPropertyChanged viewModel, params object[] lists)
+        {
+            var changes = new List<string>();
+            viewModel.PropertyChanged += (s, e) => { if (!UiThread.IsCurrent) lock (changes) changes.Add(e.PropertyName); };
+            foreach (INotifyCollectionChanged list in lists)
+                list.CollectionChanged += (s, e) => { if (!UiThread.IsCurrent) lock (changes) changes.Add(e.Action + " in a list"); };
+            return changes;
+        }
 
         // The screen once it shows the text (some view models load on a pool thread the main thread does not wait for).
         public static string Showing(string text)

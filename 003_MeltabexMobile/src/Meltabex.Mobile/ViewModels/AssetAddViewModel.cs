@@ -88,8 +88,8 @@ namespace Meltabex.Mobile.ViewModels
                 LocationId = Session.CurrentSubLocation?.Id ?? Session.CurrentLocation?.Id
             };
 
-            await LoadCostCentres().ConfigureAwait(false);
-            await LoadAssignees().ConfigureAwait(false);
+            await LoadCostCentres();
+            await LoadAssignees();
 
             await OnCategoryIdChanged();
 
@@ -270,9 +270,9 @@ namespace Meltabex.Mobile.ViewModels
 
                 MessagingCenter.Send<BaseViewModel, Guid>(this, "AssetAdded", response.Data.Id.Value);
 
-                await Dialog.AlertAsync($"BCM Number: {response.Data.SerialNumber}", "Item successfully saved.").ConfigureAwait(false);
+                await Dialog.AlertAsync($"BCM Number: {response.Data.SerialNumber}", "Item successfully saved.");
 
-                await NavigationService.SafeNavigateBackAsync(allwaysRedirect: true).ConfigureAwait(false);
+                await NavigationService.SafeNavigateBackAsync(allwaysRedirect: true);
             }
             catch (Exception e)
             {
@@ -321,7 +321,7 @@ namespace Meltabex.Mobile.ViewModels
 
                 MessagingCenter.Send<BaseViewModel, Guid>(this, "AssetAdded", response.Data.Id.Value);
 
-                await Dialog.AlertAsync($"BCM Number: {response.Data.SerialNumber}", "Item successfully saved.").ConfigureAwait(false);
+                await Dialog.AlertAsync($"BCM Number: {response.Data.SerialNumber}", "Item successfully saved.");
 
                 RfidNumber = null;
                 TagNumber = null;

@@ -67,7 +67,15 @@ namespace Meltabex.Mobile.ViewModels
             IsRefreshing = false;
             IsBusy = true;
 
-            await LoadItems().ConfigureAwait(false);
+            try
+            {
+                await LoadItems().ConfigureAwait(false);
+            }
+            catch (Exception ex)
+            {
+                Log.Error(null, ex);
+                ShowErrorMessage();
+            }
 
             IsBusy = false;
         }
@@ -185,7 +193,7 @@ namespace Meltabex.Mobile.ViewModels
                 
                 await LoadItems().ConfigureAwait(false); 
 
-                selectedItem = null;
+                SelectedItem = null;
                 PageOffset = 0;
             }
             catch (Exception ex)
@@ -227,7 +235,15 @@ namespace Meltabex.Mobile.ViewModels
         {
             IsBusy = true;
 
-            await LoadItems().ConfigureAwait(false); 
+            try
+            {
+                await LoadItems().ConfigureAwait(false);
+            }
+            catch (Exception ex)
+            {
+                Log.Error(null, ex);
+                ShowErrorMessage();
+            }
 
             IsRefreshing = false;
             IsBusy = false;
@@ -244,12 +260,12 @@ namespace Meltabex.Mobile.ViewModels
                     {
                         if (selectedItem.Id != null)
                         {
-                            await apiQueueService.RemoveAssetsAsync(new[] { selectedItem.Id.Value }).ConfigureAwait(false);
+                            await apiQueueService.RemoveAssetsAsync(new[] { selectedItem.Id.Value });
 
                             // Remove it from the list
                             ItemsList.RemoveAt(index);
 
-                            selectedItem = null;
+                            SelectedItem = null;
                         }
                     }
                 }

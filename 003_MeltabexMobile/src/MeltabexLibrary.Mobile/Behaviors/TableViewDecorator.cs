@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Xamarin.Forms;
 
 namespace Meltabex.Mobile.Behaviors
@@ -22,15 +23,18 @@ namespace Meltabex.Mobile.Behaviors
             if (index <= -1)
                 return;
 
-            hiddenSections.Add(section, index);
             tableDecorated.Root.RemoveAt(index);
+            foreach (var hidden in hiddenSections.Values.OrderBy(i => i))
+                if (hidden <= index)
+                    index++;
+            hiddenSections.Add(section, index);
         }
 
         public void ShowSection(TableSection section)
         {
             if (hiddenSections.ContainsKey(section))
             {
-                tableDecorated.Root.Insert(hiddenSections[section], section);
+                tableDecorated.Root.Insert(hiddenSections[section] - hiddenSections.Values.Count(i => i < hiddenSections[section]), section);
                 hiddenSections.Remove(section);
             }
         }

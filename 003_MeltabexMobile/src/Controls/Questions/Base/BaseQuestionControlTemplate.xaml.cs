@@ -7,7 +7,7 @@ namespace Meltabex.Mobile.Controls.Questions.Base
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class BaseQuestionControlTemplate : ContentView
     {
-        public static BindableProperty QuestionProperty = BindableProperty.Create(nameof(Question), typeof(EventQuestionModel), typeof(EventQuestionModel), null, BindingMode.OneWay, null, OnQuestionChanged);
+        public static BindableProperty QuestionProperty = BindableProperty.Create(nameof(Question), typeof(EventQuestionModel), typeof(BaseQuestionControlTemplate), null, BindingMode.OneWay, null, OnQuestionChanged);
 
         public BaseQuestionControlTemplate()
         {
@@ -28,7 +28,7 @@ namespace Meltabex.Mobile.Controls.Questions.Base
 
         private void FillControl(EventQuestionModel question)
         {
-            questionTitle.Text = this.Question.Text;
+            questionTitle.Text = question?.Text;
         }
     }
 }

@@ -21,6 +21,7 @@ namespace Meltabex.Mobile.Services.Api
 	{
 		public const string AuthorizationToken = "Bearer";
 		protected static HttpClient ApiClient = null;
+		private static readonly object ApiClientLock = new object();
 
 		protected Session Session => App.Session;
 
@@ -327,15 +328,19 @@ namespace Meltabex.Mobile.Services.Api
 
 		protected HttpClient CreateHttpClient(bool useAuthorization = true)
 		{
+		  lock (ApiClientLock)
+		  {
 		   if (ApiClient == null)
 		   {
 		      ApiClient = new HttpClient(new NativeMessageHandler() { Timeout = new TimeSpan?(TimeSpan.FromMinutes(2)) });
+              ApiClient.DefaultRequestHeaders.Accept.Clear();
+		      ApiClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
 		   }
-           ApiClient.DefaultRequestHeaders.Accept.Clear();
-		    ApiClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-		    if (useAuthorization)
-		        ApiClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue(AuthorizationToken, App.Session?.Jwt);
+		    var authorization = useAuthorization ? new AuthenticationHeaderValue(AuthorizationToken, App.Session?.Jwt) : null;
+		    if (!Equals(ApiClient.DefaultRequestHeaders.Authorization, authorization))
+		        ApiClient.DefaultRequestHeaders.Authorization = authorization;
 		    return ApiClient;
+		  }
 		}
 	}
 }

@@ -139,12 +139,14 @@ namespace Meltabex.Mobile.Controls.Questions
                 case InputControlType.CheckBox:
                 case InputControlType.NotesBox:
                 case InputControlType.DatePicker:
-                case InputControlType.FileUpload:
                 case InputControlType.Slider:
                 case InputControlType.Signature:
                 case InputControlType.RfidScan:
-                case InputControlType.CameraCapture:
                     return Value;
+                case InputControlType.FileUpload:
+                    return Base64File ?? Value;
+                case InputControlType.CameraCapture:
+                    return Base64Photo ?? Value;
                 case InputControlType.DropDownSelect:
                 case InputControlType.SelectBox:
                 case InputControlType.OptionBox:
@@ -153,6 +155,8 @@ namespace Meltabex.Mobile.Controls.Questions
                     return SelectedPassFailOption?.Type == PassFailType.Pass;
                 case InputControlType.YesNo:
                     return SelectedYesNoOption?.Type == YesNoType.Yes;
+                case InputControlType.PassCautionFail:
+                    return SelectedPassCautionFailOption?.Type.ToString();
                 default:
                     return Value;
             }

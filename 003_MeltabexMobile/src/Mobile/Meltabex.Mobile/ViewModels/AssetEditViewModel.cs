@@ -130,7 +130,7 @@ namespace Meltabex.Mobile.ViewModels
                 this.CostCentres = new SelectOptionsCollection<Guid?>(result.Data.Select(x =>
                     new SelectOption<Guid?>(x.Id, x.Name)));
 
-                if (Asset.CostCentreId.HasValue)
+                if (Asset?.CostCentreId.HasValue == true)
                 {
                     this.SelectedCostCentre =
                         this.CostCentres.FirstOrDefault(x => x.Value == Asset.CostCentreId);
@@ -146,7 +146,7 @@ namespace Meltabex.Mobile.ViewModels
                 this.Assignees = new SelectOptionsCollection<Guid?>(result.Data.Select(x =>
                     new SelectOption<Guid?>(x.Id, x.Name)));
 
-                if (Asset.AssigneeId.HasValue)
+                if (Asset?.AssigneeId.HasValue == true)
                 {
                     this.SelectedAssignee =
                         this.Assignees.FirstOrDefault(x => x.Value == Asset.AssigneeId);

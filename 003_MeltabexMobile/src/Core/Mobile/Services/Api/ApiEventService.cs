@@ -105,10 +105,7 @@ namespace Meltabex.Mobile.Services.Api
             var queryParameters = new Dictionary<string, string>();
             if (assetIds != null && assetIds.Length > 0)
             {
-                assetIds.ForEach(a =>
-                {
-                    queryParameters.Add("assetIds", a.ToString());
-                });
+                queryParameters.Add("assetIds", string.Join("&assetIds=", assetIds));
             }
 
             string url = GetQueryParameters(queryParameters);
@@ -124,10 +121,7 @@ namespace Meltabex.Mobile.Services.Api
             var queryParameters = new Dictionary<string, string>();
             if (assetIds != null && assetIds.Length > 0)
             {
-                assetIds.ForEach(a =>
-                {
-                    queryParameters.Add("assetIds", a.ToString());
-                });
+                queryParameters.Add("assetIds", string.Join("&assetIds=", assetIds));
             }
 
             string url = GetQueryParameters(queryParameters);

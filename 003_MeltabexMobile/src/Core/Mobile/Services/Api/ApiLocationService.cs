@@ -37,10 +37,7 @@ namespace Meltabex.Mobile.Services.Api
 
             if (assetIds != null && assetIds.Length > 0)
             {
-                assetIds.ForEach(a =>
-                {
-                    queryParameters.Add("assetIds", a.ToString());
-                });
+                queryParameters.Add("assetIds", string.Join("&assetIds=", assetIds));
             }
 
             if (useQueue.HasValue)

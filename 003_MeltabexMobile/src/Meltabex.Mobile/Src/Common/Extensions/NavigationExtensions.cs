@@ -37,8 +37,15 @@ namespace Meltabex.Mobile.Extensions
             var tcs = new TaskCompletionSource<INavigationResult>();
             MainThread.BeginInvokeOnMainThread(async () =>
             {
-                var result = await navigationService.NavigateBackAsync(parameters, useModalNavigation, animated).ConfigureAwait(false);
-                tcs.SetResult(result);
+                try
+                {
+                    var result = await navigationService.NavigateBackAsync(parameters, useModalNavigation, animated).ConfigureAwait(false);
+                    tcs.SetResult(result);
+                }
+                catch (Exception ex)
+                {
+                    tcs.SetException(ex);
+                }
             });
 
             if (tcs.Task.Result.Success)
@@ -51,7 +58,7 @@ namespace Meltabex.Mobile.Extensions
                 throw tcs.Task.Exception;
             }
 
-            throw new NavigationException("Navigation error", null, tcs.Task.Exception);
+            throw new NavigationException("Navigation error", null, tcs.Task.Result.Exception);
         }
 
         /// <summary>
@@ -73,8 +80,15 @@ namespace Meltabex.Mobile.Extensions
             var tcs = new TaskCompletionSource<INavigationResult>();
             MainThread.BeginInvokeOnMainThread(async () =>
             {
-                var result = await navigationService.NavigateAsync(name, parameters, useModalNavigation, animated).ConfigureAwait(false);
-                tcs.SetResult(result);
+                try
+                {
+                    var result = await navigationService.NavigateAsync(name, parameters, useModalNavigation, animated).ConfigureAwait(false);
+                    tcs.SetResult(result);
+                }
+                catch (Exception ex)
+                {
+                    tcs.SetException(ex);
+                }
             });
 
             if (tcs.Task.Result.Success)
@@ -87,7 +101,7 @@ namespace Meltabex.Mobile.Extensions
                 throw tcs.Task.Exception;
             }
 
-            throw new NavigationException("Navigation error", null, tcs.Task.Exception);
+            throw new NavigationException("Navigation error", null, tcs.Task.Result.Exception);
         }
 
         /// <summary>
@@ -109,8 +123,15 @@ namespace Meltabex.Mobile.Extensions
             var tcs = new TaskCompletionSource<INavigationResult>();
             MainThread.BeginInvokeOnMainThread(async () =>
             {
-                var result = await navigationService.NavigateAsync(uri, parameters, useModalNavigation, animated).ConfigureAwait(false);
-                tcs.SetResult(result);
+                try
+                {
+                    var result = await navigationService.NavigateAsync(uri, parameters, useModalNavigation, animated).ConfigureAwait(false);
+                    tcs.SetResult(result);
+                }
+                catch (Exception ex)
+                {
+                    tcs.SetException(ex);
+                }
             });
 
             if (tcs.Task.Result.Success)
@@ -123,7 +144,7 @@ namespace Meltabex.Mobile.Extensions
                 throw tcs.Task.Exception;
             }
 
-            throw new NavigationException("Navigation error", null, tcs.Task.Exception);
+            throw new NavigationException("Navigation error", null, tcs.Task.Result.Exception);
         }
 
         /// <summary>

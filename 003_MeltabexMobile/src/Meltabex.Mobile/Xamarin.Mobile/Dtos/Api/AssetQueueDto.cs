@@ -74,7 +74,7 @@ namespace Meltabex.Mobile.Dtos.Api
         {
             get
             {
-                if (!AttributeValues.ContainsKey("legacyId"))
+                if (AttributeValues == null || !AttributeValues.ContainsKey("legacyId"))
                 {
                     return string.Empty;
                 }

@@ -54,6 +54,7 @@ namespace Meltabex.Mobile.ViewModels
             }
             catch (Exception e)
             {
+                IsBusy = false;
                 Log.Error(null, e);
                 ShowErrorMessage();
             }
@@ -174,6 +175,13 @@ namespace Meltabex.Mobile.ViewModels
                 var queueResult = IsTransfer 
                     ? await apiEventService.TransferRecheckReleaseAsync(assetIds.Count > 0 ? assetIds.ToArray() : null).ConfigureAwait(false)
                     : await apiEventService.MoveRecheckReleaseAsync(assetIds.Count > 0 ? assetIds.ToArray() : null).ConfigureAwait(false);
+
+                if (!queueResult.IsSuccess)
+                {
+                    HideLoading();
+                    ShowErrorMessage(queueResult.Error);
+                    return;
+                }
 
                 var locations = queueResult.Data.Locations.ToList();
 

@@ -142,6 +142,7 @@ namespace Meltabex.Mobile.ViewModels
             }
             catch (Exception e)
             {
+                HideLoading();
                 Log.Error(null, e);
                 await ShowErrorMessageAsync();
             }

@@ -143,8 +143,7 @@ namespace Meltabex.Mobile.ViewModels {
             var tempPage = more ? lookupPage + 1 : 1;
 
             var result = await apiEventService
-                .SearchEventsAsync(filters, tempPage, PageSize)
-                .ConfigureAwait(false);
+                .SearchEventsAsync(filters, tempPage, PageSize);
 
             if (result.IsSuccess) {
                 if (!more)
@@ -332,10 +331,11 @@ namespace Meltabex.Mobile.ViewModels {
 
                 IsBusy = true;
 
-                await OnQueueItemAsync(id.Value).ConfigureAwait(false);
+                await OnQueueItemAsync(id.Value);
 
                 IsBusy = false;
             } catch (Exception ex) {
+                IsBusy = false;
                 Log.Error(exception: ex);
                 await Dialog.AlertAsync("Queueing item failed!").ConfigureAwait(false);
                 return;
@@ -470,7 +470,7 @@ namespace Meltabex.Mobile.ViewModels {
 
         async Task OnQueueItemAsync(Guid itemId) {
             await apiQueueService.AddAssets(new[] { itemId });
-            await UpdateQueue().ConfigureAwait(false);
+            await UpdateQueue();
 
             var asset = SearchItemsList.FirstOrDefault(i => i.Id == itemId);
             if (asset != null) {
@@ -731,7 +731,7 @@ namespace Meltabex.Mobile.ViewModels {
         }
 
         async Task UpdateQueue() {
-            var items = (await apiQueueService.GetAllAsync().ConfigureAwait(false)).ToList();
+            var items = (await apiQueueService.GetAllAsync()).ToList();
 
             QueueList = new ObservableCollection<AssetQueueDto>(items.Take(1).ToList());
 

@@ -110,7 +110,7 @@ namespace Meltabex.Mobile.ViewModels
         {
             IsBusy = true;
 
-            var response = await apiAttachmentService.GetAllAsync(assetId, "assets").ConfigureAwait(false);
+            var response = await apiAttachmentService.GetAllAsync(assetId, "assets");
 
             if (response.IsSuccess)
             {
@@ -120,7 +120,7 @@ namespace Meltabex.Mobile.ViewModels
                 }
             }
 
-            response = await apiAttachmentService.GetAllAsync(categoryId, "categories").ConfigureAwait(false);
+            response = await apiAttachmentService.GetAllAsync(categoryId, "categories");
 
             if (response.IsSuccess)
             {

@@ -148,10 +148,10 @@ namespace Meltabex.Mobile.ViewModels
 
         private async Task OnLocationChanged()
         {
-            if (IsClosed || isLoading || Location == null) return;
+            if (IsClosed || isLoading) return;
 
             IsBusy = true;
-            Session.CurrentLocation = locations?.FirstOrDefault(x => x.Id == Location.Value);
+            Session.CurrentLocation = locations?.FirstOrDefault(x => x.Id == Location?.Value);
             await LoadSubLocationsAsync(true).ConfigureAwait(false);
             IsBusy = false;
         }
@@ -177,7 +177,7 @@ namespace Meltabex.Mobile.ViewModels
         {
             var response = await apiDivisionService.GetAllAsync().ConfigureAwait(false);
 
-            divisions = response.Data.ToList() ?? new List<DivisionDto>();
+            divisions = response.Data?.ToList() ?? new List<DivisionDto>();
 
             DivisionsList = new SelectOptionsCollection<Guid>(divisions.Select(x => new SelectOption<Guid>(x.Id ?? Guid.Empty, x.Name)), blankOption: false);
             Division = DivisionsList.FirstOrDefault(x => x.Value == Session.CurrentDivision?.Id || isFirst);
@@ -196,7 +196,7 @@ namespace Meltabex.Mobile.ViewModels
 
             var response = await apiLocationService.GetLocationsAsync(Session.CurrentDivision.Id).ConfigureAwait(false);
 
-            locations = response.Data.ToList() ?? new List<LocationDto>();
+            locations = response.Data?.ToList() ?? new List<LocationDto>();
 
             LocationsList = new SelectOptionsCollection<Guid>(locations.Select(x => new SelectOption<Guid>(x.Id ?? Guid.Empty, x.Name)), blankOption: false);
             Location = LocationsList.FirstOrDefault(x => x.Value == Session.CurrentLocation?.Id || isFirst);
@@ -215,7 +215,7 @@ namespace Meltabex.Mobile.ViewModels
 
             var response = await apiLocationService.GetLocationsAsync(Session.CurrentLocation.DivisionId, Session.CurrentLocation.Id).ConfigureAwait(false);
 
-            subLocations = response.Data.ToList() ?? new List<LocationDto>();
+            subLocations = response.Data?.ToList() ?? new List<LocationDto>();
 
             SubLocationsList = new SelectOptionsCollection<Guid>(subLocations.Where(x => x.ParentId == Session.CurrentLocation?.Id).Select(x => new SelectOption<Guid>(x.Id ?? Guid.Empty, x.Name)), blankOption: false);
             SubLocation = SubLocationsList.FirstOrDefault(x => x.Value == Session.CurrentSubLocation?.Id || isFirst);

@@ -14,7 +14,7 @@ namespace Meltabex.Mobile.Controls.Questions
             BindableProperty.Create(
                 propertyName: nameof(CheckBoxList),
                 returnType: typeof(IEnumerable<OptionModel>),
-                declaringType: typeof(CheckBoxQuestionView),
+                declaringType: typeof(MultiCheckBoxQuestionView),
                 defaultValue: new ObservableCollection<OptionModel>(),
                 defaultBindingMode: BindingMode.TwoWay,
                 propertyChanged: OnCheckBoxListPropertyChanged);
@@ -49,6 +49,7 @@ namespace Meltabex.Mobile.Controls.Questions
                     Text = model.Text,
                     IsChecked = model.Selected
                 };
+                checkBox.SetBinding(CheckBox.IsCheckedProperty, new Binding(nameof(OptionModel.Selected), BindingMode.TwoWay, source: model));
 
                 Wrapper.Children.Add(checkBox);
             }

@@ -254,6 +254,7 @@ namespace Meltabex.Mobile.ViewModels
             //null check
             if (!result.IsSuccess || result.Data == null)
             {
+                this.NewEvent = null;
                 this.IsBusy = false;
                 return;
             }
@@ -279,13 +280,13 @@ namespace Meltabex.Mobile.ViewModels
                 switch (this.LoadedSelectedEventType.Frequency.Value)
                 {
                     case PeriodicityUnitType.Day:
-                        eventData.DueOn = eventData.DoneOn.Value.AddDays(this.LoadedSelectedEventType.Interval.Value);
+                        eventData.DueOn = eventData.DoneOn.Value.AddDays(Convert.ToInt32(this.LoadedSelectedEventType.Interval));
                         break;
                     case PeriodicityUnitType.Hour:
-                        eventData.DueOn = eventData.DoneOn.Value.AddHours(this.LoadedSelectedEventType.Interval.Value);
+                        eventData.DueOn = eventData.DoneOn.Value.AddHours(Convert.ToInt32(this.LoadedSelectedEventType.Interval));
                         break;
                     case PeriodicityUnitType.Week:
-                        eventData.DueOn = eventData.DoneOn.Value.AddDays(7 * this.LoadedSelectedEventType.Interval.Value);
+                        eventData.DueOn = eventData.DoneOn.Value.AddDays(Convert.ToInt32(7 * this.LoadedSelectedEventType.Interval));
                         break;
                     case PeriodicityUnitType.Month:
                         eventData.DueOn = eventData.DoneOn.Value.AddMonths(Convert.ToInt32(this.LoadedSelectedEventType.Interval));

@@ -109,12 +109,17 @@ namespace Meltabex.Mobile.Models
 
         // CameraCapture
         public string Base64Photo { get; set; }
-        public ImageSource Photo { get; set; }
+        private ImageSource photo;
+        public ImageSource Photo
+        {
+            get => photo;
+            set => SetProperty(ref photo, value);
+        }
         public ICommand TakePhotoCommand => new Command(async () => await TakePhoto().ConfigureAwait(false));
 
         public async Task TakePhoto()
         {
-            var file = await CrossMedia.Current.TakePhotoAsync(new StoreCameraMediaOptions()).ConfigureAwait(false);
+            var file = await CrossMedia.Current.TakePhotoAsync(new StoreCameraMediaOptions());
 
             if (file == null)
             {
@@ -164,7 +169,10 @@ namespace Meltabex.Mobile.Models
                     }
 
                     // default using Double
-                    Value = double.Parse(DefaultValue);
+                    if (double.TryParse(DefaultValue, out double doubleValue))
+                    {
+                        Value = doubleValue;
+                    }
 
                     break;
 
@@ -290,12 +298,16 @@ namespace Meltabex.Mobile.Models
                 case InputControlType.CheckBox:
                 case InputControlType.NotesBox:
                 case InputControlType.DatePicker:
-                case InputControlType.FileUpload:
                 case InputControlType.Slider:
                 case InputControlType.Signature:
                 case InputControlType.RfidScan:
-                case InputControlType.CameraCapture:
                     return Value;
+
+                case InputControlType.FileUpload:
+                    return Base64File ?? Value;
+
+                case InputControlType.CameraCapture:
+                    return Base64Photo ?? Value;
 
                 case InputControlType.DropDownSelect:
                 case InputControlType.SelectBox:

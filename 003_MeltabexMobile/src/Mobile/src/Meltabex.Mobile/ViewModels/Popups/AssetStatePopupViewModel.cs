@@ -40,9 +40,16 @@ namespace Meltabex.Mobile.ViewModels.Popups
                 ServiceResult<AssetStateDto> result
                     =
                     await apiAssetService.GetAssetStateAsync(assetId).ConfigureAwait(false);
-                result.Data.States = result.Data.States.Where(s => s.DueOn.HasValue).OrderByDescending(s => s.DueOn).ToList();
+                if (result.IsSuccess && result.Data != null)
+                {
+                    result.Data.States = result.Data.States.Where(s => s.DueOn.HasValue).OrderByDescending(s => s.DueOn).ToList();
 
-                Asset = result.Data;
+                    Asset = result.Data;
+                }
+                else
+                {
+                    ShowErrorMessage(result.Error);
+                }
                 IsBusy = false;
             }
         }
