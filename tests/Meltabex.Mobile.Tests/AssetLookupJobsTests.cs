@@ -232,15 +232,22 @@ namespace Meltabex.Mobile.Tests
         public void A_queue_call_that_fails_is_reported_and_leaves_the_pages_usable()
         {
             Started.LogIn("engineer", "engineer1");
-            Search("MX-100%");
-            Started.Showing("Search result: 9 item(s)");
-            Screen.Tap("BCM000102 > Q");
+            Search("MX-1001");
+            Started.Showing("--- popup AssetStatePopup");
+            Screen.Tap("Q");
             Started.Showing("Queue: 1 item(s)");
+            Search("MX-1002");
+            Started.Showing("--- popup AssetStatePopup");
             var home = Started.PageViewModel<AssetsViewModel>();
             Settings.ServiceUrl = "http://127.0.0.1:9";
             try
             {
-                Screen.Tap("BCM000101 > Q");
+                Screen.Tap("Q");
+                Started.Showing("Queueing item failed!");
+                Started.Showing("Sorry something has gone wrong!");
+                Screen.Answer("OK");
+                Screen.Answer("OK");
+                Screen.Tap("BCM000102 > Q");
                 Started.Showing("Queueing item failed!");
                 Screen.Answer("OK");
                 Assert.False(home.IsBusy);
@@ -254,6 +261,9 @@ namespace Meltabex.Mobile.Tests
                 Screen.Answer("OK");
                 Assert.False(queue.IsBusy);
                 Assert.False(queue.IsRefreshing);
+                Screen.Back();
+                Started.Showing("Sorry something has gone wrong!");
+                Screen.Answer("OK");
             }
             finally
             {

@@ -567,7 +567,12 @@ namespace Meltabex.Mobile.ViewModels {
             });
             MessagingCenter.Subscribe<BaseViewModel, Guid>(this, "QueueAsset",
                async (BaseViewModel sender, Guid itemId) => {
-                   await OnQueueItemAsync(itemId);
+                   try {
+                       await OnQueueItemAsync(itemId);
+                   } catch (Exception ex) {
+                       Log.Error(exception: ex);
+                       await Dialog.AlertAsync("Queueing item failed!").ConfigureAwait(false);
+                   }
                });
             MessagingCenter.Subscribe<ChangeLocationPopupViewModel>(this, "ChangeLocation", (ChangeLocationPopupViewModel sender) => OnUpdateUserInfo());
             MessagingCenter.Subscribe<BaseApiService>(this, "SessionExpired", async (BaseApiService sender) => await OnSessionExpiredAsync());
@@ -609,7 +614,12 @@ namespace Meltabex.Mobile.ViewModels {
 
         public override async void OnNavigatedTo(INavigationParameters parameters) {
             base.OnNavigatedTo(parameters);
-            await UpdateQueue();
+            try {
+                await UpdateQueue();
+            } catch (Exception e) {
+                Log.Error(exception: e);
+                ShowErrorMessage();
+            }
             if (parameters.IsBack()) {
                 await OnUpdateCategory(parameters).ConfigureAwait(false);
                 IsRefreshingSearch = true;
