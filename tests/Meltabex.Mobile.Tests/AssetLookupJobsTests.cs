@@ -194,7 +194,8 @@ namespace Meltabex.Mobile.Tests
             Started.LogIn("engineer", "engineer1");
             Search("MX-100%");
             Started.Showing("Search result: 9 item(s)");
-            var offMain = Started.OffMainThread(Started.PageViewModel<AssetsViewModel>(), Started.PageViewModel<AssetsViewModel>().SearchItemsList);
+            var assets = Started.PageViewModel<AssetsViewModel>();
+            var offMain = Started.OffMainThread(assets, assets.SearchItemsList);
             Screen.Tap("BCM000101 > Q");
             Screen.Tap("BCM000103 > Q");
             var home = Started.Showing("Queue: 2 item(s)");

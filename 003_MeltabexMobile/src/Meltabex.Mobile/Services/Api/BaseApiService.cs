@@ -333,7 +333,6 @@ namespace Meltabex.Mobile.Services.Api
 		   if (ApiClient == null)
 		   {
 		      ApiClient = new HttpClient(new NativeMessageHandler() { Timeout = new TimeSpan?(TimeSpan.FromMinutes(2)) });
-              ApiClient.DefaultRequestHeaders.Accept.Clear();
 		      ApiClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
 		   }
 		    var authorization = useAuthorization ? new AuthenticationHeaderValue(AuthorizationToken, App.Session?.Jwt) : null;
