@@ -27,7 +27,7 @@ namespace Meltabex.Mobile.Extensions
             return navigationService.GoBackAsync(parameters, useModalNavigation, animated);
         }
         
-        public static Task<INavigationResult> SafeNavigateBackAsync(this INavigationService navigationService, INavigationParameters parameters = null, bool? useModalNavigation = default, bool animated = true, bool allwaysRedirect = false)
+        public static Task<INavigationResult> SafeNavigateBackAsync(this INavigationService navigationService, INavigationParameters parameters = null, bool? useModalNavigation = default, bool animated = true, bool alwaysRedirect = false)
         {
             if (MainThread.IsMainThread)
             {

@@ -124,18 +124,18 @@ namespace Meltabex.Mobile.ViewModels
                     RaisePropertyChanged(nameof(Asset));
             }
 
-            nfcService.NfcTagScanned += OnNfcTagScanned;
-            softBarcodeService.BarcodeTagScanned += OnNfcTagScanned;
-            chainwayBarcodeService.BarcodeTagScanned += OnNfcTagScanned;
+            nfcService.NfcTagScanned += OnTagScanned;
+            softBarcodeService.BarcodeTagScanned += OnTagScanned;
+            chainwayBarcodeService.BarcodeTagScanned += OnTagScanned;
         }
 
         public override void OnNavigatedFrom(INavigationParameters parameters)
         {
             base.OnNavigatedFrom(parameters);
 
-            nfcService.NfcTagScanned -= OnNfcTagScanned;
-            softBarcodeService.BarcodeTagScanned -= OnNfcTagScanned;
-            chainwayBarcodeService.BarcodeTagScanned -= OnNfcTagScanned;
+            nfcService.NfcTagScanned -= OnTagScanned;
+            softBarcodeService.BarcodeTagScanned -= OnTagScanned;
+            chainwayBarcodeService.BarcodeTagScanned -= OnTagScanned;
         }
 
         private async Task LoadCostCentres()
@@ -272,7 +272,7 @@ namespace Meltabex.Mobile.ViewModels
 
                 await Dialog.AlertAsync($"BCM Number: {response.Data.SerialNumber}", "Item successfully saved.");
 
-                await NavigationService.SafeNavigateBackAsync(allwaysRedirect: true);
+                await NavigationService.SafeNavigateBackAsync(alwaysRedirect: true);
             }
             catch (Exception e)
             {
@@ -404,7 +404,7 @@ namespace Meltabex.Mobile.ViewModels
             base.Validate();
         }
 
-        private void OnNfcTagScanned(object sender, TextScannedEventArgs e)
+        private void OnTagScanned(object sender, TextScannedEventArgs e)
         {
             if (this.IsClosed)
                 return;
@@ -433,9 +433,9 @@ namespace Meltabex.Mobile.ViewModels
         {
             var mergedAttributes =
                 (from newAttr in newAttributes
-                 join attr in Attributes on newAttr.Name equals attr.Name into newAttrs
-                 select new { newAttr, newAttrs })
-                .SelectMany(a => a.newAttrs.DefaultIfEmpty(), (a, attr) =>
+                 join attr in Attributes on newAttr.Name equals attr.Name into oldAttrs
+                 select new { newAttr, oldAttrs })
+                .SelectMany(a => a.oldAttrs.DefaultIfEmpty(), (a, attr) =>
                 {
                     if (attr == null)
                     {

@@ -85,7 +85,7 @@ namespace Meltabex.Mobile.ViewModels
 
                 if (parameters.TryGetValue("CategoryName", out string name))
                 {
-                    this.CategoryName = string.IsNullOrEmpty(name) ? (string)null : name;
+                    this.CategoryName = string.IsNullOrEmpty(name) ? null : name;
                     isChanged = true;
                 }
 
@@ -93,18 +93,18 @@ namespace Meltabex.Mobile.ViewModels
                     this.RaisePropertyChanged(nameof(this.Asset));
             }
 
-            this.nfcService.NfcTagScanned += this.OnNfcTagScanned;
-            this.softBarcodeService.BarcodeTagScanned += this.OnNfcTagScanned;
-            this.chainwayBarcodeService.BarcodeTagScanned += this.OnNfcTagScanned;
+            this.nfcService.NfcTagScanned += this.OnTagScanned;
+            this.softBarcodeService.BarcodeTagScanned += this.OnTagScanned;
+            this.chainwayBarcodeService.BarcodeTagScanned += this.OnTagScanned;
         }
 
         public override void OnNavigatedFrom(INavigationParameters parameters)
         {
             base.OnNavigatedFrom(parameters);
 
-            this.nfcService.NfcTagScanned -= this.OnNfcTagScanned;
-            this.softBarcodeService.BarcodeTagScanned -= this.OnNfcTagScanned;
-            this.chainwayBarcodeService.BarcodeTagScanned -= this.OnNfcTagScanned;
+            this.nfcService.NfcTagScanned -= this.OnTagScanned;
+            this.softBarcodeService.BarcodeTagScanned -= this.OnTagScanned;
+            this.chainwayBarcodeService.BarcodeTagScanned -= this.OnTagScanned;
         }
 
         private async Task LoadAsync(Guid id)
@@ -341,7 +341,7 @@ namespace Meltabex.Mobile.ViewModels
             base.Validate();
         }
 
-        private void OnNfcTagScanned(object sender, Converters.TextScannedEventArgs e)
+        private void OnTagScanned(object sender, Converters.TextScannedEventArgs e)
         {
             if (this.IsClosed)
                 return;
@@ -371,33 +371,33 @@ namespace Meltabex.Mobile.ViewModels
                 .GroupJoin(this.Asset.AttributeValues,
                     newAttr => newAttr.Name.ToLower(),
                     oldAttr => oldAttr.Key.ToLower(),
-                    (newAttr, newAttrs) => new { newAttr, newAttrs })
+                    (newAttr, oldAttrs) => new { newAttr, oldAttrs })
                 .SelectMany(
-                    a => a.newAttrs.DefaultIfEmpty(),
-                    (ais, attr) =>
+                    a => a.oldAttrs.DefaultIfEmpty(),
+                    (a, attr) =>
                         attr.Key != null
                             ? new AttributeModel
                             {
-                                Name = ais.newAttr.Name,
-                                ChoiceValues = ais.newAttr.ChoiceValues,
-                                ChoiceValuesModels = ais.newAttr.ChoiceValues?.Select(c => new OptionModel { Text = c, Selected = c == ais.newAttr.DefaultValue }).ToList(),
-                                DefaultValue = ais.newAttr.DefaultValue,
-                                InputControl = ais.newAttr.InputControl.Value,
-                                DataType = ais.newAttr.DataType.Value,
-                                Text = ais.newAttr.Text,
-                                IsRequired = ais.newAttr.IsRequired,
+                                Name = a.newAttr.Name,
+                                ChoiceValues = a.newAttr.ChoiceValues,
+                                ChoiceValuesModels = a.newAttr.ChoiceValues?.Select(c => new OptionModel { Text = c, Selected = c == a.newAttr.DefaultValue }).ToList(),
+                                DefaultValue = a.newAttr.DefaultValue,
+                                InputControl = a.newAttr.InputControl.Value,
+                                DataType = a.newAttr.DataType.Value,
+                                Text = a.newAttr.Text,
+                                IsRequired = a.newAttr.IsRequired,
                                 Value = attr.Value.Value
                             }.SelectStoredValue()
                             : new AttributeModel
                             {
-                                Name = ais.newAttr.Name,
-                                ChoiceValues = ais.newAttr.ChoiceValues,
-                                ChoiceValuesModels = ais.newAttr.ChoiceValues?.Select(c => new OptionModel { Text = c, Selected = c == ais.newAttr.DefaultValue }).ToList(),
-                                DefaultValue = ais.newAttr.DefaultValue,
-                                InputControl = ais.newAttr.InputControl.Value,
-                                DataType = ais.newAttr.DataType.Value,
-                                Text = ais.newAttr.Text,
-                                IsRequired = ais.newAttr.IsRequired
+                                Name = a.newAttr.Name,
+                                ChoiceValues = a.newAttr.ChoiceValues,
+                                ChoiceValuesModels = a.newAttr.ChoiceValues?.Select(c => new OptionModel { Text = c, Selected = c == a.newAttr.DefaultValue }).ToList(),
+                                DefaultValue = a.newAttr.DefaultValue,
+                                InputControl = a.newAttr.InputControl.Value,
+                                DataType = a.newAttr.DataType.Value,
+                                Text = a.newAttr.Text,
+                                IsRequired = a.newAttr.IsRequired
                             }.FillDefaultValue());
 
             this.Attributes = mergedAttributes.OrderBy(o => o.DisplayOrder).ToList();

@@ -172,20 +172,20 @@ namespace Meltabex.Mobile.ViewModels
 
                 ServiceResult moveResult;
 
-                var queueResult = IsTransfer 
+                var recheckReleaseResult = IsTransfer 
                     ? await apiEventService.TransferRecheckReleaseAsync(assetIds.Count > 0 ? assetIds.ToArray() : null).ConfigureAwait(false)
                     : await apiEventService.MoveRecheckReleaseAsync(assetIds.Count > 0 ? assetIds.ToArray() : null).ConfigureAwait(false);
 
-                if (!queueResult.IsSuccess)
+                if (!recheckReleaseResult.IsSuccess)
                 {
                     HideLoading();
-                    ShowErrorMessage(queueResult.Error);
+                    ShowErrorMessage(recheckReleaseResult.Error);
                     return;
                 }
 
-                var locations = queueResult.Data.Locations.ToList();
+                var locations = recheckReleaseResult.Data.Locations.ToList();
 
-                var queueRechecks = queueResult.Data.Events;
+                var queueRechecks = recheckReleaseResult.Data.Events;
 
                 if (IsTransfer)
                 {

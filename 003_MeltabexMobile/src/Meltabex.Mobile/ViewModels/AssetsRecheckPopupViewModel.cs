@@ -44,25 +44,25 @@ namespace Meltabex.Mobile.ViewModels
         {
             base.OnNavigatedTo(parameters);
 
-            IsTransfer = parameters.TryGetValue<bool>(nameof(IsTransfer), out var b)
-                ? b : false;
+            IsTransfer = parameters.TryGetValue<bool>(nameof(IsTransfer), out var isTransfer)
+                ? isTransfer : false;
 
-            AssetIds = parameters.TryGetValue<ICollection<Guid>>(nameof(AssetIds), out var a)
-                ? a : Array.Empty<Guid>();
+            AssetIds = parameters.TryGetValue<ICollection<Guid>>(nameof(AssetIds), out var assetIds)
+                ? assetIds : Array.Empty<Guid>();
 
             if (IsTransfer)
             {
-                TransferMotions = parameters.TryGetValue<ICollection<TransferAssetDto>>("Motions", out var m3)
-                ? m3 : new List<TransferAssetDto>();
+                TransferMotions = parameters.TryGetValue<ICollection<TransferAssetDto>>("Motions", out var transferMotions)
+                ? transferMotions : new List<TransferAssetDto>();
             }
             else
             {
-                MoveMotions = parameters.TryGetValue<ICollection<MoveAssetDto>>("Motions", out var m)
-                ? m : new List<MoveAssetDto>();
+                MoveMotions = parameters.TryGetValue<ICollection<MoveAssetDto>>("Motions", out var moveMotions)
+                ? moveMotions : new List<MoveAssetDto>();
             }
 
-            Rechecks = parameters.TryGetValue<ICollection<EventDto>>(nameof(Rechecks), out var c)
-                ? c : new List<EventDto>();
+            Rechecks = parameters.TryGetValue<ICollection<EventDto>>(nameof(Rechecks), out var rechecks)
+                ? rechecks : new List<EventDto>();
 
             ItemsList = Rechecks.Select(r => new EventRecheckViewModel(r, true)).ToList();
             RaisePropertyChanged(nameof(HeaderText));

@@ -263,10 +263,10 @@ namespace Meltabex.Mobile.ViewModels {
         public Command ViewQueueCommand => viewQueueCommand ??
             (viewQueueCommand = new Command(() => ExecuteViewQueueCommandAsync().ConfigureAwait(false)));
 
-        Command showItemInfoCommand;
+        Command showAssetInfoCommand;
         bool scanEnabled;
 
-        public Command ShowAssetInfoCommand => showItemInfoCommand ?? (showItemInfoCommand = new Command<Guid>(assetId => ExecuteShowAssetInfoCommandAsync(assetId).ConfigureAwait(false)));
+        public Command ShowAssetInfoCommand => showAssetInfoCommand ?? (showAssetInfoCommand = new Command<Guid>(assetId => ExecuteShowAssetInfoCommandAsync(assetId).ConfigureAwait(false)));
 
         static KeyValuePair<string, string> ParseSearchPattern(string pattern) {
             if (string.IsNullOrEmpty(pattern))
@@ -447,7 +447,7 @@ namespace Meltabex.Mobile.ViewModels {
             }
         }
 
-        async void OnNfcTagScanned(object sender, TextScannedEventArgs e) {
+        async void OnTagScanned(object sender, TextScannedEventArgs e) {
             if (!scanEnabled)
                 return;
             await ExecuteTagScannedCommand(e.Text);
@@ -578,9 +578,9 @@ namespace Meltabex.Mobile.ViewModels {
             MessagingCenter.Subscribe<BaseApiService>(this, "SessionExpired", async (BaseApiService sender) => await OnSessionExpiredAsync());
             IsEngineer = this.authService.IsEngineer();
 
-            nfcService.NfcTagScanned += OnNfcTagScanned;
-            softBarcodeService.BarcodeTagScanned += OnNfcTagScanned;
-            chainwayBarcodeService.BarcodeTagScanned += OnNfcTagScanned;
+            nfcService.NfcTagScanned += OnTagScanned;
+            softBarcodeService.BarcodeTagScanned += OnTagScanned;
+            chainwayBarcodeService.BarcodeTagScanned += OnTagScanned;
             TabChanged += OnTabChanged;
 
             SearchTypeList = new SelectOptionsCollection<SearchType> {
@@ -639,9 +639,9 @@ namespace Meltabex.Mobile.ViewModels {
             MessagingCenter.Unsubscribe<BaseViewModel, Guid>(this, "QueueAsset");
             MessagingCenter.Unsubscribe<ChangeLocationPopupViewModel>(this, "ChangeLocation");
             MessagingCenter.Unsubscribe<BaseApiService>(this, "SessionExpired");
-            nfcService.NfcTagScanned -= OnNfcTagScanned;
-            softBarcodeService.BarcodeTagScanned -= OnNfcTagScanned;
-            chainwayBarcodeService.BarcodeTagScanned -= OnNfcTagScanned;
+            nfcService.NfcTagScanned -= OnTagScanned;
+            softBarcodeService.BarcodeTagScanned -= OnTagScanned;
+            chainwayBarcodeService.BarcodeTagScanned -= OnTagScanned;
         }
 
         bool isEngineer;
@@ -720,7 +720,7 @@ namespace Meltabex.Mobile.ViewModels {
             set => SetProperty(ref selectedTabIndex, value, OnChangeTabIndex);
         }
 
-        public bool IsShowLocationName => ShouldApplyLocationFilters && SelectedTabIndex == 1;
+        public bool IsShowLocationName => ShouldApplyLocationFilters && SelectedTabIndex == (int)AssetsPageTab.Lookup;
 
         void OnChangeTabIndex() {
             RaisePropertyChanged(nameof(IsShowLocationName));

@@ -66,11 +66,11 @@ namespace Meltabex.Mobile.ViewModels
         {
             this.queue = (await apiQueueService.GetAllAsync().ConfigureAwait(false)).ToList();
 
-            var dataTypes = await apiEventTypeService.GetAllAsync().ConfigureAwait(false);
-            this.allEventTypes = dataTypes.Data?.ToList() ?? new List<EventTypeDto>();
+            var eventTypes = await apiEventTypeService.GetAllAsync().ConfigureAwait(false);
+            this.allEventTypes = eventTypes.Data?.ToList() ?? new List<EventTypeDto>();
 
-            var lookupStatuses = await apiEventStatusService.GetAllAsync().ConfigureAwait(false);
-            this.EventStatuses = lookupStatuses.Data ?? new List<EventStatusDto>();
+            var eventStatuses = await apiEventStatusService.GetAllAsync().ConfigureAwait(false);
+            this.EventStatuses = eventStatuses.Data ?? new List<EventStatusDto>();
         }
 
         private async Task LoadDataAsync()
@@ -329,7 +329,7 @@ namespace Meltabex.Mobile.ViewModels
 
         private void FillQuestions(IEnumerable<EventTypeQuestionDto> questions)
         {
-            var _questions = new List<EventQuestionModel>();
+            var questionModels = new List<EventQuestionModel>();
             foreach (var question in questions.OrderBy(o => o.DisplayOrder))
             {
                 var lineItem = new EventQuestionModel
@@ -349,18 +349,18 @@ namespace Meltabex.Mobile.ViewModels
                     IsRequired = question.IsRequired
                 };
                 lineItem.FillDefaultValue();
-                _questions.Add(lineItem);
+                questionModels.Add(lineItem);
             }
 
-            this.Questions = _questions;
+            this.Questions = questionModels;
         }
 
         private void FillHeaders(IEnumerable<EventTypeHeaderDto> headers)
         {
-            var _headers = new List<EventHeaderQuestionModel>();
+            var headerModels = new List<EventHeaderQuestionModel>();
             foreach (var header in headers.OrderBy(o => o.DisplayOrder))
             {
-                var _questions = new List<EventQuestionModel>();
+                var questionModels = new List<EventQuestionModel>();
                 if (header.Questions != null)
                 {
                     foreach (var question in header.Questions.OrderBy(o => o.DisplayOrder))
@@ -382,22 +382,22 @@ namespace Meltabex.Mobile.ViewModels
                             IsRequired = question.IsRequired
                         };
                         lineItem.FillDefaultValue();
-                        _questions.Add(lineItem);
+                        questionModels.Add(lineItem);
                     }
 
-                    _headers.Add(new EventHeaderQuestionModel
+                    headerModels.Add(new EventHeaderQuestionModel
                     {
                         Id = header.Id,
                         Text = header.Text,
                         EventTypeId = header.EventTypeId,
                         DisplayOrder = header.DisplayOrder,
                         ShowOnReport = header.ShowOnReport,
-                        Questions = _questions
+                        Questions = questionModels
                     });
                 }
             }
 
-            this.Headers = _headers;
+            this.Headers = headerModels;
         }
 
         public override void Validate()

@@ -130,16 +130,16 @@ namespace Meltabex.Mobile.ViewModels
         private async Task LoadSessionAsync()
         {
             // Load session data.
-            var result = await apiDivisionService.GetAllAsync().ConfigureAwait(false);
-            Session.CurrentDivision = result.Data?.FirstOrDefault();
+            var divisionsResult = await apiDivisionService.GetAllAsync().ConfigureAwait(false);
+            Session.CurrentDivision = divisionsResult.Data?.FirstOrDefault();
 
-            var result1 = await apiLocationService.GetLocationsAsync(Session.CurrentDivision?.Id).ConfigureAwait(false);
-            Session.CurrentLocation = result1.Data?.FirstOrDefault(x => !x.ParentId.HasValue);
+            var locationsResult = await apiLocationService.GetLocationsAsync(Session.CurrentDivision?.Id).ConfigureAwait(false);
+            Session.CurrentLocation = locationsResult.Data?.FirstOrDefault(x => !x.ParentId.HasValue);
 
             if (Session.CurrentLocation != null)
             {
-                var result2 = await apiLocationService.GetLocationsAsync(Session.CurrentLocation.DivisionId, Session.CurrentLocation.Id).ConfigureAwait(false);
-                Session.CurrentSubLocation = result2.Data?.FirstOrDefault(x => x.ParentId == Session.CurrentLocation.Id);
+                var subLocationsResult = await apiLocationService.GetLocationsAsync(Session.CurrentLocation.DivisionId, Session.CurrentLocation.Id).ConfigureAwait(false);
+                Session.CurrentSubLocation = subLocationsResult.Data?.FirstOrDefault(x => x.ParentId == Session.CurrentLocation.Id);
             }
 
             // Register user in Intercom

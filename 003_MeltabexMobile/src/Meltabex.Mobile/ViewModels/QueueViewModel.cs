@@ -56,7 +56,7 @@ namespace Meltabex.Mobile.ViewModels
             this.apiQueueService = apiQueueService;
 
             MessagingCenter.Unsubscribe<BaseViewModel, Guid>(this, "AssetDequeued");
-            MessagingCenter.Subscribe<BaseViewModel, Guid>(this, "AssetDequeued", (mv, itemId) => { OnDeQueueItem(itemId); });
+            MessagingCenter.Subscribe<BaseViewModel, Guid>(this, "AssetDequeued", (sender, itemId) => { OnDeQueueItem(itemId); });
         }
 
         public override async void OnNavigatedTo(INavigationParameters parameters)

@@ -37,9 +37,7 @@ namespace Meltabex.Mobile.ViewModels.Popups
             if (parameters.TryGetValue(PopupNavigationParameterTypes.AssetId, out Guid assetId))
             {
                 IsBusy = true;
-                ServiceResult<AssetStateDto> result
-                    =
-                    await apiAssetService.GetAssetStateAsync(assetId).ConfigureAwait(false);
+                ServiceResult<AssetStateDto> result = await apiAssetService.GetAssetStateAsync(assetId).ConfigureAwait(false);
                 if (result.IsSuccess && result.Data != null)
                 {
                     result.Data.States = result.Data.States.Where(s => s.DueOn.HasValue).OrderByDescending(s => s.DueOn).ToList();
