@@ -12,7 +12,7 @@ namespace Meltabex.Mobile
 
         #region Setting Constants
 
-        private const string ScanProvider = "scan_provider";
+        private const string ScanProviderKey = "scan_provider";
         private const string ServiceUrlKey = "service_url";
 
         #endregion
@@ -22,16 +22,16 @@ namespace Meltabex.Mobile
 
         public static string IdScanProvider
         {
-            get => AppSettings.GetValueOrDefault(ScanProvider, ScanProviderDefault);
+            get => AppSettings.GetValueOrDefault(ScanProviderKey, ScanProviderDefault);
             set
             {
                 if (value != NfcScanProvider && value != BarcodeScanProvider)
                 {
-                    AppSettings.AddOrUpdateValue(ScanProvider, ScanProviderDefault);
+                    AppSettings.AddOrUpdateValue(ScanProviderKey, ScanProviderDefault);
                     return;
                 }
                 
-                AppSettings.AddOrUpdateValue(ScanProvider, value);
+                AppSettings.AddOrUpdateValue(ScanProviderKey, value);
             }
         }
 

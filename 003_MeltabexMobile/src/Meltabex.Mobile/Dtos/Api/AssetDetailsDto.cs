@@ -320,15 +320,15 @@ namespace Meltabex.Mobile.Dtos.Api
 
         private void SetAttributeValue(string attributeName, object value, DataType dataType)
         {
-            var non = attributeValues?.Find(attributeName);
-            if (non == null)
+            var detail = attributeValues?.Find(attributeName);
+            if (detail == null)
             {
-                non = new InputValueDetailDto();
-                attributeValues?.Add(attributeName, non);
+                detail = new InputValueDetailDto();
+                attributeValues?.Add(attributeName, detail);
             }
 
-            non.Value.Type = dataType;
-            non.Value.Value = value;
+            detail.Value.Type = dataType;
+            detail.Value.Value = value;
         }
 
         private string GetStringValue(string attributeName)
@@ -418,8 +418,7 @@ namespace Meltabex.Mobile.Dtos.Api
             if (value == null) return null;
             try
             {
-                var dateTime = value is DateTimeOffset dto ? Convert.ToDateTime(dto.UtcDateTime) : Convert.ToDateTime(value) ;
-                return dateTime;
+                return value is DateTimeOffset offset ? offset.UtcDateTime : Convert.ToDateTime(value);
             }
             catch (FormatException)
             {

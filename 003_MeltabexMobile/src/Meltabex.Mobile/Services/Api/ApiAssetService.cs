@@ -144,7 +144,7 @@ namespace Meltabex.Mobile.Services.Api
             };
             string query = GetQueryParameters(parameters);
 
-            var response = await base.SendPostRequestAsync<object>(ApiEndpoints.StopRegime(id, query));
+            var response = await SendPostRequestAsync<object>(ApiEndpoints.StopRegime(id, query));
             return response.IsSuccess ?
                 ServiceResult.Ok() :
                 ServiceResult.Fail(response.Error);

@@ -42,14 +42,14 @@ namespace Meltabex.Mobile.Services.Api
               (!await App.CheckPermission(Permission.Storage).ConfigureAwait(false))
             )
             {
-                return await Task.FromResult(ServiceResult<string>.Fail("Permission refused")).ConfigureAwait(false);
+                return ServiceResult<string>.Fail("Permission refused");
             }
 
             DownloadService service = new DownloadService(CreateHttpClient(true));
 
-            return await Task.FromResult(ServiceResult<string>.Ok(
+            return ServiceResult<string>.Ok(
                 await service.DownloadFileAsync(ApiEndpoints.DownloadDocument(attachedToId, attachedToEntityType, attachmentId).ToString(), null)
-                .ConfigureAwait(false))).ConfigureAwait(false);
+                .ConfigureAwait(false));
         }
     }
 }

@@ -74,8 +74,8 @@ namespace Meltabex.Mobile.Services.Api
                 }
             }
 
-            string url = GetQueryParameters(queryParameters);
-            var response = await SendGetRequestAsync<IEnumerable<EventDto>>(ApiEndpoints.SearchEvents(url))
+            string query = GetQueryParameters(queryParameters);
+            var response = await SendGetRequestAsync<IEnumerable<EventDto>>(ApiEndpoints.SearchEvents(query))
                 .ConfigureAwait(false);
             return response.IsSuccess
                 ? ServiceResult<IEnumerable<EventDto>>.Ok(response.Data)
@@ -108,8 +108,8 @@ namespace Meltabex.Mobile.Services.Api
                 queryParameters.Add("assetIds", string.Join("&assetIds=", assetIds));
             }
 
-            string url = GetQueryParameters(queryParameters);
-            var response = await SendGetRequestAsync<RecheckReleaseDto>(ApiEndpoints.MoveRecheckRelease(url))
+            string query = GetQueryParameters(queryParameters);
+            var response = await SendGetRequestAsync<RecheckReleaseDto>(ApiEndpoints.MoveRecheckRelease(query))
                 .ConfigureAwait(false);
             return response.IsSuccess
                 ? ServiceResult<RecheckReleaseDto>.Ok(response.Data)
@@ -124,8 +124,8 @@ namespace Meltabex.Mobile.Services.Api
                 queryParameters.Add("assetIds", string.Join("&assetIds=", assetIds));
             }
 
-            string url = GetQueryParameters(queryParameters);
-            var response = await SendGetRequestAsync<RecheckReleaseDto>(ApiEndpoints.TransferRecheckRelease(url))
+            string query = GetQueryParameters(queryParameters);
+            var response = await SendGetRequestAsync<RecheckReleaseDto>(ApiEndpoints.TransferRecheckRelease(query))
                 .ConfigureAwait(false);
             return response.IsSuccess
                 ? ServiceResult<RecheckReleaseDto>.Ok(response.Data)

@@ -24,8 +24,8 @@ namespace Meltabex.Mobile.Services.Api
             if (assetId.HasValue)
                 queryParameters.Add(nameof(assetId), assetId.ToString());
 
-            string url = GetQueryParameters(queryParameters);
-            var response = await SendGetRequestAsync<EventTypeDto[]>(ApiEndpoints.SearchEventTypes(url))
+            string query = GetQueryParameters(queryParameters);
+            var response = await SendGetRequestAsync<EventTypeDto[]>(ApiEndpoints.SearchEventTypes(query))
                 .ConfigureAwait(false);
 
             return response.IsSuccess
@@ -43,8 +43,8 @@ namespace Meltabex.Mobile.Services.Api
             if (categoryId.HasValue)
                 queryParameters.Add(nameof(categoryId), categoryId.ToString());
 
-            string url = GetQueryParameters(queryParameters);
-            var response = await SendGetRequestAsync<EventTypeDto>(ApiEndpoints.GetEventType(id.Value, url))
+            string query = GetQueryParameters(queryParameters);
+            var response = await SendGetRequestAsync<EventTypeDto>(ApiEndpoints.GetEventType(id.Value, query))
                 .ConfigureAwait(false);
 
             return response.IsSuccess

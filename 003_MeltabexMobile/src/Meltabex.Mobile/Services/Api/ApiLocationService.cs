@@ -45,8 +45,8 @@ namespace Meltabex.Mobile.Services.Api
                 queryParameters.Add("useQueue", useQueue.ToString());
             }
 
-            string url = GetQueryParameters(queryParameters);
-            var response = await SendGetRequestAsync<LocationDto[]>(ApiEndpoints.SearchLocations(url))
+            string query = GetQueryParameters(queryParameters);
+            var response = await SendGetRequestAsync<LocationDto[]>(ApiEndpoints.SearchLocations(query))
                 .ConfigureAwait(false);
             return response.IsSuccess
                 ? ServiceResult<IEnumerable<LocationDto>>.Ok(response.Data)

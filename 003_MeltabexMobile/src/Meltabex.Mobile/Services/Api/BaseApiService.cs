@@ -19,7 +19,7 @@ namespace Meltabex.Mobile.Services.Api
 {
 	public abstract class BaseApiService
 	{
-		public const string AuthorizationToken = "Bearer";
+		public const string AuthorizationScheme = "Bearer";
 		protected static HttpClient ApiClient = null;
 		private static readonly object ApiClientLock = new object();
 
@@ -47,13 +47,13 @@ namespace Meltabex.Mobile.Services.Api
 						cancellationToken)
 					.ConfigureAwait(false);
 			}
-			catch (InvalidTokenException vex)
+			catch (InvalidTokenException ex)
 			{
 				MessagingCenter.Send(this, "SessionExpired");
 
                 return ApiResponse<byte[]>.Fail(new FailedApiResponse()
                 {
-					Message = vex.Message,
+					Message = ex.Message,
                 });
 			}
 			catch (Exception ex)
@@ -79,13 +79,13 @@ namespace Meltabex.Mobile.Services.Api
 								cancellationToken)
 					.ConfigureAwait(false);
 			}
-			catch (InvalidTokenException vex)
+			catch (InvalidTokenException ex)
 			{
                 MessagingCenter.Send(this, "SessionExpired");
 
 				return ApiResponse<TOut>.Fail(new FailedApiResponse()
 				{
-					Message = vex.Message,
+					Message = ex.Message,
 				});
 			}
 			catch (Exception ex)
@@ -124,13 +124,13 @@ namespace Meltabex.Mobile.Services.Api
 						cancellationToken)
 					.ConfigureAwait(false);
 			}
-			catch (InvalidTokenException vex)
+			catch (InvalidTokenException ex)
 			{
                 MessagingCenter.Send(this, "SessionExpired");
 
 				return ApiResponse<byte[]>.Fail(new FailedApiResponse()
 				{
-					Message = vex.Message,
+					Message = ex.Message,
 				});
 			}
 			catch (Exception ex)
@@ -170,13 +170,13 @@ namespace Meltabex.Mobile.Services.Api
 			{
 				return await SendPostRequestAsync<TOut, TIn>(uri, data, useAuthorization, cancellationToken, --countOfTry).ConfigureAwait(false);
 			}
-			catch (InvalidTokenException vex)
+			catch (InvalidTokenException ex)
 			{
                 MessagingCenter.Send(this, "SessionExpired");
 
 				return ApiResponse<TOut>.Fail(new FailedApiResponse()
 				{
-					Message = vex.Message,
+					Message = ex.Message,
 				});
 			}
 			catch (Exception ex)
@@ -214,13 +214,13 @@ namespace Meltabex.Mobile.Services.Api
 								cancellationToken)
 					.ConfigureAwait(false);
 			}
-			catch (InvalidTokenException vex)
+			catch (InvalidTokenException ex)
 			{
                 MessagingCenter.Send(this, "SessionExpired");
 
 				return ApiResponse<TOut>.Fail(new FailedApiResponse()
 				{
-					Message = vex.Message,
+					Message = ex.Message,
 				});
 			}
 			catch (Exception ex)
@@ -332,10 +332,10 @@ namespace Meltabex.Mobile.Services.Api
 		  {
 		   if (ApiClient == null)
 		   {
-		      ApiClient = new HttpClient(new NativeMessageHandler() { Timeout = new TimeSpan?(TimeSpan.FromMinutes(2)) });
+		      ApiClient = new HttpClient(new NativeMessageHandler() { Timeout = TimeSpan.FromMinutes(2) });
 		      ApiClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
 		   }
-		    var authorization = useAuthorization ? new AuthenticationHeaderValue(AuthorizationToken, App.Session?.Jwt) : null;
+		    var authorization = useAuthorization ? new AuthenticationHeaderValue(AuthorizationScheme, App.Session?.Jwt) : null;
 		    if (!Equals(ApiClient.DefaultRequestHeaders.Authorization, authorization))
 		        ApiClient.DefaultRequestHeaders.Authorization = authorization;
 		    return ApiClient;

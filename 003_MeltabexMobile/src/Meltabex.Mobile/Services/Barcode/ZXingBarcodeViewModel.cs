@@ -1,8 +1,7 @@
 using Prism.Navigation;
 using Prism.Services;
 using Xamarin.Forms;
-using ILogService = Meltabex.Mobile.ILogService;
-using PrismBaseViewModel = Meltabex.Mobile.ViewModels.PrismBaseViewModel;
+using Meltabex.Mobile.ViewModels;
 using ZXingResult = ZXing.Result;
 
 namespace Meltabex.Mobile.Services.Barcode

@@ -25,7 +25,7 @@ namespace Meltabex.Mobile.Services.Loggers
             if (!logLevel.IsGreaterThanOrEqualTo(MinimumLogLevel)) return;    // Do not log if this message's level is less than the minimum.
 
             var exceptionText = exception != null ? exception.ToString() : string.Empty;
-            var exceptionSnippet =
+            var logLine =
                 $"{DateTime.UtcNow.ToString(CultureInfo.InvariantCulture)} Log {logLevel:G} - {message} member:{memberName} file:{filePath} line:{lineNumber.ToString(CultureInfo.InvariantCulture)} exception:{exceptionText}{Environment.NewLine}";
 
             lock (fileLock)
@@ -33,7 +33,7 @@ namespace Meltabex.Mobile.Services.Loggers
                 try
                 {
                     var fileService = new FileService();
-                    fileService.AppendTextAsync(FileName, exceptionSnippet);
+                    fileService.AppendTextAsync(FileName, logLine);
                 }
                 catch (Exception ex)
                 {
