@@ -1,6 +1,5 @@
 // Stand-in for Xamarin.Forms: the attributes of XAML code-behind and of assemblies that map XML namespaces to CLR namespaces.
 using System;
-using System.Runtime.CompilerServices;
 
 [assembly: Xamarin.Forms.XmlnsDefinition("http://xamarin.com/schemas/2014/forms", "Xamarin.Forms")]
 
@@ -25,13 +24,6 @@ namespace Xamarin.Forms.Xaml
     {
         public XamlCompilationAttribute(XamlCompilationOptions xamlCompilationOptions) { XamlCompilationOptions = xamlCompilationOptions; }
         public XamlCompilationOptions XamlCompilationOptions { get; set; }
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class XamlFilePathAttribute : Attribute
-    {
-        public XamlFilePathAttribute([CallerFilePath] string filePath = "") { FilePath = filePath; }
-        public string FilePath { get; }
     }
 
     [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]

@@ -2,7 +2,7 @@ using Xamarin.Forms;
 
 namespace Meltabex.Mobile.Controls
 {
-    public class NullableDatePicker2 : DatePicker
+    public class NullableDatePicker : DatePicker
     {
     }
 }

@@ -39,17 +39,17 @@ namespace Meltabex.Mobile.Controls
             {
                 if (header.Questions.Any())
                 {
-                    var templateQuestionsCountText = new Label
+                    var headerLabel = new Label
                     {
                         FontSize = Device.GetNamedSize(NamedSize.Large, typeof(Label)),
                         FontAttributes = FontAttributes.Bold,
                         Text = header.Text
                     };
 
-                    var questions = new QuestionListView { QuestionsList = header.Questions };
+                    var questionListView = new QuestionListView { QuestionsList = header.Questions };
 
-                    headerList.Children.Add(templateQuestionsCountText);
-                    headerList.Children.Add(questions);
+                    headerList.Children.Add(headerLabel);
+                    headerList.Children.Add(questionListView);
                 }
             }
         }

@@ -91,8 +91,7 @@ namespace Meltabex.Mobile.Controls
 
         private void ExecuteButtonCommand(object o)
         {
-            int value = (int)o;
-            this.SelectedState = value;
+            this.SelectedState = (int)o;
         }
 
         private void ApplyState(int state)
@@ -225,12 +224,12 @@ namespace Meltabex.Mobile.Controls
 
         private static void OnSelectedStateChanged(BindableObject bindable, object oldvalue, object newvalue)
         {
-            var triStateView = (TwoState)bindable;
+            var twoStateView = (TwoState)bindable;
 
             if (oldvalue != newvalue)
             {
-                triStateView.ApplyState((int)newvalue);
-                triStateView.SelectedStateChanged?.Invoke(triStateView, (int)newvalue);
+                twoStateView.ApplyState((int)newvalue);
+                twoStateView.SelectedStateChanged?.Invoke(twoStateView, (int)newvalue);
             }
         }
 

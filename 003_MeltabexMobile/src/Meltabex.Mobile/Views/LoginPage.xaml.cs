@@ -15,7 +15,7 @@ namespace Meltabex.Mobile.Views
 			versionLabel.Text = "V. " + platformInfo.AppVersion;
 		}
 
-		private void OnPasswordEntryTapped(object sender, EventArgs e)
+		private void OnPasswordEntryCompleted(object sender, EventArgs e)
 		{
 			LoginButton.Command.Execute(this);
 		}

@@ -2,7 +2,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Meltabex.Mobile.Controls.Questions
 {
-    [XamlFilePath ("Controls\\Questions\\DateQuestionView.xaml")]
     public partial class DateQuestionView : Meltabex.Mobile.Controls.Questions.Base.BaseQuestionView
     {
         public DateQuestionView()

@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Meltabex.Mobile.Controls.Questions
 {
-    [XamlFilePath("Controls\\Questions\\MultiCheckBoxQuestionView.xaml")]
     public partial class MultiCheckBoxQuestionView : Meltabex.Mobile.Controls.Questions.Base.BaseQuestionView
     {
         public static readonly BindableProperty CheckBoxListProperty =
