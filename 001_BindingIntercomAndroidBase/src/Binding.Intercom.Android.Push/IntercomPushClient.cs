@@ -17,8 +17,8 @@ namespace Binding.Intercom.Android.Push {
 			if (Handle != IntPtr.Zero)
 				return;
 			
-			var value = _members.InstanceMethods.StartCreateInstance ("()V", ((object) this).GetType (), null);
-			SetHandle (value.Handle, JniHandleOwnership.TransferLocalRef);
+			var __r = _members.InstanceMethods.StartCreateInstance ("()V", ((object) this).GetType (), null);
+			SetHandle (__r.Handle, JniHandleOwnership.TransferLocalRef);
 			_members.InstanceMethods.FinishCreateInstance ("()V", this, null);
 		}
 		
@@ -34,9 +34,9 @@ namespace Binding.Intercom.Android.Push {
 		static void n_HandlePush_Landroid_app_Application_Landroid_os_Bundle_ (IntPtr jnienv, IntPtr native__this, IntPtr native_application, IntPtr native_message)
 		{
 			global::Binding.Intercom.Android.Push.IntercomPushClient __this = global::Java.Lang.Object.GetObject<global::Binding.Intercom.Android.Push.IntercomPushClient> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			global::Android.App.Application p0 = global::Java.Lang.Object.GetObject<global::Android.App.Application> (native_application, JniHandleOwnership.DoNotTransfer);
-			global::Android.OS.Bundle p1 = global::Java.Lang.Object.GetObject<global::Android.OS.Bundle> (native_message, JniHandleOwnership.DoNotTransfer);
-			__this.HandlePush (p0, p1);
+			global::Android.App.Application application = global::Java.Lang.Object.GetObject<global::Android.App.Application> (native_application, JniHandleOwnership.DoNotTransfer);
+			global::Android.OS.Bundle message = global::Java.Lang.Object.GetObject<global::Android.OS.Bundle> (native_message, JniHandleOwnership.DoNotTransfer);
+			__this.HandlePush (application, message);
 		}
 		#pragma warning restore 0169
 		
@@ -66,9 +66,9 @@ namespace Binding.Intercom.Android.Push {
 		static void n_HandlePush_Landroid_app_Application_Ljava_util_Map_ (IntPtr jnienv, IntPtr native__this, IntPtr native_application, IntPtr native_message)
 		{
 			global::Binding.Intercom.Android.Push.IntercomPushClient __this = global::Java.Lang.Object.GetObject<global::Binding.Intercom.Android.Push.IntercomPushClient> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			global::Android.App.Application p0 = global::Java.Lang.Object.GetObject<global::Android.App.Application> (native_application, JniHandleOwnership.DoNotTransfer);
-			global::System.Collections.Generic.IDictionary<string, string> p1 = global::Android.Runtime.JavaDictionary<string, string>.FromJniHandle (native_message, JniHandleOwnership.DoNotTransfer);
-			__this.HandlePush (p0, p1);
+			global::Android.App.Application application = global::Java.Lang.Object.GetObject<global::Android.App.Application> (native_application, JniHandleOwnership.DoNotTransfer);
+			global::System.Collections.Generic.IDictionary<string, string> message = global::Android.Runtime.JavaDictionary<string, string>.FromJniHandle (native_message, JniHandleOwnership.DoNotTransfer);
+			__this.HandlePush (application, message);
 		}
 		#pragma warning restore 0169
 		
@@ -103,8 +103,8 @@ namespace Binding.Intercom.Android.Push {
 		static bool n_IsIntercomPush_Landroid_os_Bundle_ (IntPtr jnienv, IntPtr native__this, IntPtr native_message)
 		{
 			global::Binding.Intercom.Android.Push.IntercomPushClient __this = global::Java.Lang.Object.GetObject<global::Binding.Intercom.Android.Push.IntercomPushClient> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			global::Android.OS.Bundle p0 = global::Java.Lang.Object.GetObject<global::Android.OS.Bundle> (native_message, JniHandleOwnership.DoNotTransfer);
-			return __this.IsIntercomPush (p0);
+			global::Android.OS.Bundle message = global::Java.Lang.Object.GetObject<global::Android.OS.Bundle> (native_message, JniHandleOwnership.DoNotTransfer);
+			return __this.IsIntercomPush (message);
 		}
 		#pragma warning restore 0169
 		
@@ -133,8 +133,8 @@ namespace Binding.Intercom.Android.Push {
 		static bool n_IsIntercomPush_Ljava_util_Map_ (IntPtr jnienv, IntPtr native__this, IntPtr native_message)
 		{
 			global::Binding.Intercom.Android.Push.IntercomPushClient __this = global::Java.Lang.Object.GetObject<global::Binding.Intercom.Android.Push.IntercomPushClient> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			global::System.Collections.Generic.IDictionary<string, string> p0 = global::Android.Runtime.JavaDictionary<string, string>.FromJniHandle (native_message, JniHandleOwnership.DoNotTransfer);
-			return __this.IsIntercomPush (p0);
+			global::System.Collections.Generic.IDictionary<string, string> message = global::Android.Runtime.JavaDictionary<string, string>.FromJniHandle (native_message, JniHandleOwnership.DoNotTransfer);
+			return __this.IsIntercomPush (message);
 		}
 		#pragma warning restore 0169
 		
@@ -165,9 +165,9 @@ namespace Binding.Intercom.Android.Push {
 		static void n_SendTokenToIntercom_Landroid_app_Application_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_application, IntPtr native_token)
 		{
 			global::Binding.Intercom.Android.Push.IntercomPushClient __this = global::Java.Lang.Object.GetObject<global::Binding.Intercom.Android.Push.IntercomPushClient> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			global::Android.App.Application p0 = global::Java.Lang.Object.GetObject<global::Android.App.Application> (native_application, JniHandleOwnership.DoNotTransfer);
-			string p1 = JNIEnv.GetString (native_token, JniHandleOwnership.DoNotTransfer);
-			__this.SendTokenToIntercom (p0, p1);
+			global::Android.App.Application application = global::Java.Lang.Object.GetObject<global::Android.App.Application> (native_application, JniHandleOwnership.DoNotTransfer);
+			string token = JNIEnv.GetString (native_token, JniHandleOwnership.DoNotTransfer);
+			__this.SendTokenToIntercom (application, token);
 		}
 		#pragma warning restore 0169
 		
