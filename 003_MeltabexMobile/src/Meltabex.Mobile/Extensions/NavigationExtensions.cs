@@ -34,31 +34,7 @@ namespace Meltabex.Mobile.Extensions
                 return navigationService.NavigateBackAsync(parameters, useModalNavigation, animated);
             }
 
-            var tcs = new TaskCompletionSource<INavigationResult>();
-            MainThread.BeginInvokeOnMainThread(async () =>
-            {
-                try
-                {
-                    var result = await navigationService.NavigateBackAsync(parameters, useModalNavigation, animated).ConfigureAwait(false);
-                    tcs.SetResult(result);
-                }
-                catch (Exception ex)
-                {
-                    tcs.SetException(ex);
-                }
-            });
-
-            if (tcs.Task.Result.Success)
-            {
-                return tcs.Task;
-            }
-
-            if (tcs.Task.Exception != null)
-            {
-                throw tcs.Task.Exception;
-            }
-
-            throw new NavigationException("Navigation error", null, tcs.Task.Result.Exception);
+            return NavigateOnMainThread(() => navigationService.NavigateBackAsync(parameters, useModalNavigation, animated));
         }
 
         /// <summary>
@@ -77,31 +53,7 @@ namespace Meltabex.Mobile.Extensions
                 return navigationService.NavigateAsync(name, parameters, useModalNavigation, animated);
             }
 
-            var tcs = new TaskCompletionSource<INavigationResult>();
-            MainThread.BeginInvokeOnMainThread(async () =>
-            {
-                try
-                {
-                    var result = await navigationService.NavigateAsync(name, parameters, useModalNavigation, animated).ConfigureAwait(false);
-                    tcs.SetResult(result);
-                }
-                catch (Exception ex)
-                {
-                    tcs.SetException(ex);
-                }
-            });
-
-            if (tcs.Task.Result.Success)
-            {
-                return tcs.Task;
-            }
-
-            if (tcs.Task.Exception != null)
-            {
-                throw tcs.Task.Exception;
-            }
-
-            throw new NavigationException("Navigation error", null, tcs.Task.Result.Exception);
+            return NavigateOnMainThread(() => navigationService.NavigateAsync(name, parameters, useModalNavigation, animated));
         }
 
         /// <summary>
@@ -120,12 +72,17 @@ namespace Meltabex.Mobile.Extensions
                 return navigationService.NavigateAsync(uri, parameters, useModalNavigation, animated);
             }
 
+            return NavigateOnMainThread(() => navigationService.NavigateAsync(uri, parameters, useModalNavigation, animated));
+        }
+
+        private static Task<INavigationResult> NavigateOnMainThread(Func<Task<INavigationResult>> navigate)
+        {
             var tcs = new TaskCompletionSource<INavigationResult>();
             MainThread.BeginInvokeOnMainThread(async () =>
             {
                 try
                 {
-                    var result = await navigationService.NavigateAsync(uri, parameters, useModalNavigation, animated).ConfigureAwait(false);
+                    var result = await navigate().ConfigureAwait(false);
                     tcs.SetResult(result);
                 }
                 catch (Exception ex)
